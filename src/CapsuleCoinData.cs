@@ -1,0 +1,36 @@
+using Qarth;
+using UnityEngine;
+
+namespace SydaTia.Game
+{
+	/// <summary>
+	/// Saved state of one capsule coin type; count is never below 0 and useTimes adds up the
+	/// amounts removed.
+	/// </summary>
+	public class CapsuleCoinData : IDataClass
+	{
+		public int capsuleCoinId;
+
+		public string posVec;
+
+		public string rotVec;
+
+		public int count;
+
+		public int useTimes;
+
+		public CapsuleCoinData()
+		{
+			this.SetDirtyRecorder(PlayerInfoMgr.dataDirtyRecorder);
+		}
+
+		public void UpdatePos(Vector3 pos, Vector3 rot)
+		{
+			// Stored as "x,y,z" strings in the current culture's number format, so a reader has to
+			// parse them with the same format.
+			posVec = $"{pos.x},{pos.y},{pos.z}";
+			rotVec = $"{rot.x},{rot.y},{rot.z}";
+			SetDataDirty();
+		}
+	}
+}

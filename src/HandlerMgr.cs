@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Qarth;
+namespace SydaTia.Game
+{
+	/// <summary>
+	/// Caches handlers by class name and creates each one on first request.
+	/// </summary>
+	public class HandlerMgr : TSingleton<HandlerMgr>
+	{
+		Dictionary<string, IBaseHandler> m_DicHandler;
+
+		public override void OnSingletonInit()
+		{
+			base.OnSingletonInit();
+			m_DicHandler = new Dictionary<string, IBaseHandler>();
+		}
+
+		public IBaseHandler GetHandlerByName(string className)
+		{
+			IBaseHandler handler = null;
+			m_DicHandler.TryGetValue(className, out handler);
+			// A null result from CreateHandler is added anyway, and the next call then throws on
+			// the duplicate key.
+			if (handler == null)
+			{
+				handler = GameExtensions.CreateHandler<IBaseHandler>(className);
+				m_DicHandler.Add(className, handler);
+			}
+			return handler;
+		}
+
+	}
+}
