@@ -3,9 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
 using Qarth;
-using Qarth.Example;
 using System;
-using Assets.Scripts.Game;
 using HedgehogTeam.EasyTouch;
 
 namespace SydaTia.Game
@@ -55,7 +53,7 @@ namespace SydaTia.Game
 			{
 				RollSlotMgr.S.InitRollSprite();
 				MachineMgr.S.InitWheel();
-				LevelMgr.S.LoadLevel(GameData.data.levelId);
+				LevelMgr.S.LoadLevel(DataClassHandler<GameData>.data.levelId);
 
 				var id = AudioMgr.S.PlayBg(TDConstTable.QueryString(ConstType.SOUND_MAINBGM));
 				AudioMgr.S.SetVolume(id, 0.5f);
@@ -65,9 +63,9 @@ namespace SydaTia.Game
 				m_Inited = true;
 
 				// A passDay of -1 skips the daily sign check.
-				if (GameData.data.signData.passDay != -1)
+				if (DataClassHandler<GameData>.data.signData.passDay != -1)
 				{
-					GameData.data.signData.CheckPassDay();
+					DataClassHandler<GameData>.data.signData.CheckPassDay();
 				}
 			}, 0.3f);
 
@@ -212,16 +210,16 @@ namespace SydaTia.Game
 
 		void OnGameTimeRecord(int count)
 		{
-			GameData.data.CheckAnalysisDaily();
-			GameData.data.giftData.CheckRewardGift();
-			GameData.data.SetLastPlayTime(GameExtensions.GetTimeStamp());
+			DataClassHandler<GameData>.data.CheckAnalysisDaily();
+			DataClassHandler<GameData>.data.giftData.CheckRewardGift();
+			DataClassHandler<GameData>.data.SetLastPlayTime(GameExtensions.GetTimeStamp());
 			DataClassHandler<GameData>.Save();
 		}
 
 		void CheckTimeReward(bool isPauseCheck = false)
 		{
-			GameData.data.giftData.StartTimerCount();
-			string strLastTime = GameData.data.lastPlayTimeString;
+			DataClassHandler<GameData>.data.giftData.StartTimerCount();
+			string strLastTime = DataClassHandler<GameData>.data.lastPlayTimeString;
 			// "0" means no play time has been recorded yet.
 			if (strLastTime != "0")
 			{
@@ -257,7 +255,7 @@ namespace SydaTia.Game
 			// timer, so calling it again without the flag would post a second timer.
 			if (isPauseCheck)
 			{
-				GameData.data.SetLastPlayTime(GameExtensions.GetTimeStamp());
+				DataClassHandler<GameData>.data.SetLastPlayTime(GameExtensions.GetTimeStamp());
 			}
 			else
 			{

@@ -6,10 +6,7 @@ using System.Collections.Generic;
 using System;
 using DG.Tweening;
 using LitJson;
-using Common;
 using System.Collections;
-using UiAnimType = Qarth.UiAnimType;
-using LogUtil = Qarth.LogUtil;
 
 namespace SydaTia.Game
 {

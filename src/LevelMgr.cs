@@ -78,7 +78,7 @@ namespace SydaTia.Game
 			{
 				return;
 			}
-			int maxToken = GameData.data.GetLevelHandlerByKey("LevelFlip").EffectValue;
+			int maxToken = DataClassHandler<GameData>.data.GetLevelHandlerByKey("LevelFlip").EffectValue;
 			m_LevelState = LevelState.Waiting;
 
 			// Tokens plus the ammo left over must cover a full load, or the level stays Waiting
@@ -93,18 +93,18 @@ namespace SydaTia.Game
 				return;
 			}
 
-			DataAnalysisMgr.S.CustomEvent("LevelStart", GameData.data.levelId.ToString());
+			DataAnalysisMgr.S.CustomEvent("LevelStart", DataClassHandler<GameData>.data.levelId.ToString());
 			UIMgr.S.OpenTopPanel(UIID.AnimPanel, null, 0);
 
 			m_LevelState = LevelState.Loaded;
 
-			if(GameData.data.levelId >= 4 && PlayerPrefs.GetInt("SkillGuide") == 0)
+			if(DataClassHandler<GameData>.data.levelId >= 4 && PlayerPrefs.GetInt("SkillGuide") == 0)
 			{
 				PlayerPrefs.SetInt("SkillGuide", 1);
 				((GamingPanel)UIMgr.S.FindPanel(UIID.GamingPanel)).ShowSkillBtn();
 			}
 
-			if (GameData.data.levelId >= 6 && PlayerPrefs.GetInt("SignGuide") == 0)
+			if (DataClassHandler<GameData>.data.levelId >= 6 && PlayerPrefs.GetInt("SignGuide") == 0)
 			{
 				UIMgr.S.OpenTopPanel(UIID.SignPanel);
 			}
@@ -167,17 +167,17 @@ namespace SydaTia.Game
 
 			m_LevelState = LevelState.Complete;
 
-			CalLevelReward(GameData.data.levelId, isPass);
+			CalLevelReward(DataClassHandler<GameData>.data.levelId, isPass);
 			if (isPass)
 			{
-				DataAnalysisMgr.S.CustomEvent("LevelPass", GameData.data.levelId.ToString());
+				DataAnalysisMgr.S.CustomEvent("LevelPass", DataClassHandler<GameData>.data.levelId.ToString());
 				AudioMgr.S.PlaySound("clear");
 				m_LevelPassFlag = true;
 				UIMgr.S.OpenTopPanel(UIID.AnimPanel, null, 1, act);
 				// Boss passes do not advance the level or clear the obstacle root.
 				if (!MachineMgr.S.IsBossMode)
 				{
-					GameData.data.passLevel();
+					DataClassHandler<GameData>.data.passLevel();
 					if (m_GlassRoot != null)
 					{
 						GameObject.Destroy(m_GlassRoot.gameObject);
@@ -189,7 +189,7 @@ namespace SydaTia.Game
 			}
 			else
 			{
-				DataAnalysisMgr.S.CustomEvent("LevelFail", GameData.data.levelId.ToString());
+				DataAnalysisMgr.S.CustomEvent("LevelFail", DataClassHandler<GameData>.data.levelId.ToString());
 				AudioMgr.S.PlaySound("fail");
 
 				act();
@@ -201,7 +201,7 @@ namespace SydaTia.Game
 		{
 			// Example: 10 hits, damageReward 4, rank 2 gives 10*4*1.1 = 44; a pass at rewardRate 2
 			// makes it 264, and a boss pass makes it 396.
-			m_LevelReward = (long)(m_HitCount * TDRankTable.GetData(GameData.data.rank).damageReward * (1 + 0.05 * GameData.data.rank));
+			m_LevelReward = (long)(m_HitCount * TDRankTable.GetData(DataClassHandler<GameData>.data.rank).damageReward * (1 + 0.05 * DataClassHandler<GameData>.data.rank));
 
 			if (isPass)
 			{

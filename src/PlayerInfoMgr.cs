@@ -59,7 +59,7 @@ namespace SydaTia.Game
             m_Data.AddTokenCount(count);
             TSingleton<EventSystem>.S.Send(EventID.OnTokensAdd, count);
             // Gaining or spending tokens starts the saved level if none is running yet.
-            if (TSingleton<LevelMgr>.S.LevelState == LevelMgr.TLevelState.NotStarted)
+            if (TSingleton<LevelMgr>.S.LevelState == LevelState.Waiting)
             {
                 TSingleton<LevelMgr>.S.LoadLevel(data.levelId, false);
             }

@@ -179,11 +179,11 @@ namespace SydaTia.Game
                 int slotCon = 0;
                 if (!string.IsNullOrEmpty(dataList[i].con))
                     slotCon = int.Parse(dataList[i].con);
-                if (shopType == ShopType.AddObsSkill && GameData.data.GetSkillTimerByType(0).Data.count >= slotCon)
+                if (shopType == ShopType.AddObsSkill && DataClassHandler<GameData>.data.GetSkillTimerByType(0).Data.count >= slotCon)
                     continue;
-                if (shopType == ShopType.AddPushSkill && GameData.data.GetSkillTimerByType(1).Data.count >= slotCon)
+                if (shopType == ShopType.AddPushSkill && DataClassHandler<GameData>.data.GetSkillTimerByType(1).Data.count >= slotCon)
                     continue;
-                if (shopType == ShopType.AddDropSkill && GameData.data.GetSkillTimerByType(2).Data.count >= slotCon)
+                if (shopType == ShopType.AddDropSkill && DataClassHandler<GameData>.data.GetSkillTimerByType(2).Data.count >= slotCon)
                     continue;
                 List<int> lst = new List<int>();
                 // Skipped rows add no weight, so the ranges of the kept rows stay contiguous from
