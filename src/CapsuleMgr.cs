@@ -63,15 +63,15 @@ namespace SydaTia.Game
                         lstProp.Add(TDCapsuleCoinTable.Prop2IntList(capsuleID)[i]);
 
                         // Weights under 100 are multiplied by the rare-prop buff and rounded up,
-                        // e.g. 30 * 1.1 = 33. The result is written back into the table list, so
-                        // later draws start from the raised weight.
-                        if (TDCapsuleCoinTable.Weight2IntList(capsuleID)[i] < 100)
+                        // e.g. 30 * 1.1 = 33.
+                        int nWeight = TDCapsuleCoinTable.Weight2IntList(capsuleID)[i];
+                        if (nWeight < 100)
                         {
                             //高级道具权重加成=本级道具权重*10% 等级强化中的高级道具概率提升
-                            TDCapsuleCoinTable.Weight2IntList(capsuleID)[i] = UnityEngine.Mathf.CeilToInt(TDCapsuleCoinTable.Weight2IntList(capsuleID)[i] * DataClassHandler<GameData>.data.BuffRarePropRate());
+                            nWeight = UnityEngine.Mathf.CeilToInt(nWeight * DataClassHandler<GameData>.data.BuffRarePropRate());
                         }
 
-                        lstWeight.Add(TDCapsuleCoinTable.Weight2IntList(capsuleID)[i]);
+                        lstWeight.Add(nWeight);
                     }
                 }
 

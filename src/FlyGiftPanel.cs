@@ -148,6 +148,7 @@ namespace SydaTia.Game
             // stays open and nothing is granted.
             if (isShowSuccess && isRewardSuccess)
             {
+                DataClassHandler<GameData>.data.AddAdTask();
                 TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("OpenPanel", m_GiftId + "_FlyGiftPanel_0");
 
                 if (m_GiftId==0)

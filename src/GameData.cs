@@ -413,7 +413,7 @@ namespace SydaTia.Game
 
 		public void AddCapCoinCount(int capCoinid, int count)
 		{
-			// Opens the capsule panel on every call until the "GetGa" pref is set somewhere else.
+			// Opens the capsule panel on every call until its first opening sets the "GetGa" pref.
 			if (PlayerPrefs.GetInt("GetGa", 0) == 0)
 			{
 				TMonoSingleton<UIMgr>.S.OpenPanel<UIID>(UIID.CapsulePanel);
@@ -423,9 +423,7 @@ namespace SydaTia.Game
 				if (lstCapCoinData[i].capsuleCoinId == capCoinid)
 				{
 					lstCapCoinData[i].count += count;
-					// Sends the list index and the delta here, but only the delta when a new entry
-					// is created below.
-					TSingleton<EventSystem>.S.Send<EventID>(EventID.OnCapCoinsNumChange, i, count);
+					TSingleton<EventSystem>.S.Send<EventID>(EventID.OnCapCoinsNumChange, capCoinid, count);
 					if (count < 0)
 					{
 						// Removals add to useTimes before the count is clamped, so removing more
@@ -449,7 +447,7 @@ namespace SydaTia.Game
 			}
 			lstCapCoinData.Add(capsuleCoinData);
 			SetDataDirty();
-			TSingleton<EventSystem>.S.Send<EventID>(EventID.OnCapCoinsNumChange, count);
+			TSingleton<EventSystem>.S.Send<EventID>(EventID.OnCapCoinsNumChange, capCoinid, count);
 		}
 
 		public void AddCrystalFragmentCount(long count)

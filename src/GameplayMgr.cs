@@ -231,10 +231,10 @@ namespace SydaTia.Game
 					// parse, TryParse still sets it to 0, so the away time counts from 1970.
 					long workDataTicks = long.Parse(timeStamp);
 					long.TryParse(strLastTime, out workDataTicks);
-					// The stamp is read as milliseconds since the Unix epoch but compared against
-					// local DateTime.Now.
+					// The stamp is milliseconds since the Unix epoch, so it is compared against
+					// DateTime.UtcNow.
 					System.DateTime returnTime = time.AddMilliseconds(workDataTicks);
-					int TotalMinutes = (int)(DateTime.Now - returnTime).TotalMinutes;
+					int TotalMinutes = (int)(DateTime.UtcNow - returnTime).TotalMinutes;
 					Log.i(TotalMinutes);
 					// Only a gap above one whole minute counts; the cast truncates, so 1.9 minutes
 					// gives 1 and is skipped.

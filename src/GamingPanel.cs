@@ -136,6 +136,11 @@ namespace SydaTia.Game
 
             m_BtnGift.onClick.AddListener(ClickGift);
 
+            m_BtnShop.onClick.AddListener(() =>
+            {
+                UIMgr.S.OpenTopPanel(UIID.CrystalShopPanel);
+            });
+
             m_BtnSign.onClick.AddListener(()=> 
             {
                 if (MachineMgr.S.IsBossSign)

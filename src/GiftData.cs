@@ -53,7 +53,7 @@ namespace SydaTia.Game
 			{
 				long passSec = GameExtensions.GetSecFromTimestamps(createTimestamp);
 				m_LeftTime = 120 - (int)passSec;
-				m_IntTimer = TMonoSingleton<Timer>.S.Post2Scale(CutDownTime, 1);
+				m_IntTimer = TMonoSingleton<Timer>.S.Post2Scale(CutDownTime, 1, -1);
 				// Ticks once right away so the display updates without waiting a second; 120
 				// seconds left shows as 119.
 				CutDownTime(0);
@@ -90,7 +90,7 @@ namespace SydaTia.Game
 				giftAvaliable = true;
 			else
 			{
-				m_IntTimer = TMonoSingleton<Timer>.S.Post2Scale(CutDownTime, 1);
+				m_IntTimer = TMonoSingleton<Timer>.S.Post2Scale(CutDownTime, 1, -1);
 				CutDownTime(0);
 			}
 			SetDataDirty();

@@ -52,6 +52,7 @@ namespace SydaTia.Game
         {
             if (isShowSuccess && isRewardSuccess)
             {
+                DataClassHandler<GameData>.data.AddAdTask();
                 // The gift count and tokens change only after the ad succeeds. Closing the panel
                 // grants nothing.
                 DataClassHandler<GameData>.data.giftData.AddGiftCount(-1);

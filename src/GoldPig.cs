@@ -14,7 +14,7 @@ namespace SydaTia.Game
         /// </summary>
         public override void RegistData(TeddyItem item)
         {
-            m_HitEffect = "Eff_GoldPig";
+            m_HitEffect = "Effect_GoldPig";
             m_HitEffect1 = "Eff_Hit1";
             m_Sprite.sprite = TMonoSingleton<GameplayMgr>.S.ResLoader.LoadSync("doll_12") as Sprite;
             m_TeddyItem = item;

@@ -122,7 +122,7 @@ namespace SydaTia.Game
 				var glass = GameObject.Instantiate(obj) as GameObject;
 				glass.transform.SetParent(m_GlassRoot);
 			}
-			MachineMgr.S.CreateTeddy(level);
+			MachineMgr.S.CreateTeddy(newTeddyData.id);
 
 			m_HitCount = 0;
 			m_BullectInit = maxToken;
@@ -205,7 +205,7 @@ namespace SydaTia.Game
 
 			if (isPass)
 			{
-				m_LevelReward *= (3 * (MachineMgr.S.IsBossMode ? 3 : TDNewTeddyTable.GetData(levelId).rewardRate));
+				m_LevelReward *= (3 * (MachineMgr.S.IsBossMode ? 3 : TDNewTeddyTable.GetData(Math.Min(levelId, TDNewTeddyTable.count - 1)).rewardRate));
 			}
 		}
 	}

@@ -121,6 +121,7 @@ namespace SydaTia.Game
         {
             if (isShowSuccess && isRewardSuccess)
             {
+                DataClassHandler<GameData>.data.AddAdTask();
                 UpdateLevel();
                 CheckNeddAdSy();
             }

@@ -156,6 +156,7 @@ namespace SydaTia.Game
                 // before the next pig qualifies.
                 m_ShotCount = 0;
                 m_IsPigRewardCDCompleted = false;
+                (TMonoSingleton<UIMgr>.S.FindPanel(UIID.GamingPanel) as GamingPanel).AddFlyGift(GiftType.GoldPig);
             }
         }
 
@@ -442,6 +443,10 @@ namespace SydaTia.Game
         public void AddPig()
         {
             m_PigItem = new GoldPigItem();
+            GameObject obj = TMonoSingleton<GameObjectPoolMgr>.S.Allocate("Pig_Prefab");
+            obj.GetComponent<GoldPig>().RegistData(m_PigItem);
+            obj.transform.parent = GameplayMgr.S.trsRootEntity;
+            obj.transform.localPosition = new Vector3(RandomHelper.Range(-20, 20), 9, -20f);
         }
 
         /// <summary>

@@ -80,10 +80,10 @@ namespace SydaTia.Game
 
                 m_RollCount = 0;
                 m_IsRoll = false;
+                CheckCoinRollCount();
                 // The running flag is cleared first so a queued chance can start the next roll
                 // here.
                 CheckRoll();
-                CheckCoinRollCount();
             }
 
         }

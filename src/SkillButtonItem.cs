@@ -91,6 +91,7 @@ namespace SydaTia.Game
         {
             if (isShowSuccess && isRewardSuccess)
             {
+                DataClassHandler<GameData>.data.AddAdTask();
                 Handler();
             }
         }

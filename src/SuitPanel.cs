@@ -119,6 +119,8 @@ namespace SydaTia.Game
 							return;
 							}
 			TMonoSingleton<AudioMgr>.S.PlaySound(GameSound.Sold);
+			// Composing first gives the suit its entry, so the sale below takes the props.
+			TMonoSingleton<CapsuleMgr>.S.ComposeProps2Suit(m_SuitId);
 			DataClassHandler<GameData>.data.AddSuitCount(m_SuitId, -1);
 			PlayerInfoMgr.AddTokens(m_SuitInfo.soldPrice);
 			// Redraw after selling so the level, bonus and button state reflect the lower count.

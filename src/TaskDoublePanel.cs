@@ -57,6 +57,7 @@ namespace SydaTia.Game
         {
             if (isShowSuccess && isRewardSuccess)
             {
+                DataClassHandler<GameData>.data.AddAdTask();
                 TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("OpenPanel", "TaskDoublePanel_0");
 
                 GetReward(3);

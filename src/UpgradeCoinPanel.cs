@@ -68,6 +68,7 @@ namespace SydaTia.Game
 			// The reward is granted only when the ad both showed and paid out.
 			if (isShowSuccess && isRewardSuccess)
 			{
+				DataClassHandler<GameData>.data.AddAdTask();
 				DataClassHandler<GameData>.data.AddCoinInterval(-2);
 				TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("OpenPanel", "UpgradeCoinPanel_0");
 				GetReward();

@@ -66,6 +66,7 @@ namespace SydaTia.Game
 			// The reward is granted only when the ad both showed and paid out.
 			if (isShowSuccess && isRewardSuccess)
 			{
+				DataClassHandler<GameData>.data.AddAdTask();
 				TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("OpenPanel", "UpgradePropPanel_0");
 				GetReward();
 				DataClassHandler<GameData>.data.AddPropInterval(-2);

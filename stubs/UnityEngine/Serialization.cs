@@ -38,7 +38,8 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo f in Fields(type, false))
 			{
-				if (f.GetValue(target) == null)
+				// A list the field's initializer made empty still gets the prefab's length, as Unity's data overwrites it.
+				if (f.GetValue(target) == null || f.GetValue(target) is IList { Count: 0 } && m_Lengths != null && m_Lengths.ContainsKey(f.Name))
 				{
 					object v = Make(f.FieldType, f.Name, owner, chain);
 					if (v != null)

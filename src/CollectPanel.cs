@@ -1,0 +1,36 @@
+using Qarth;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace SydaTia.Game
+{
+	/// <summary>
+	/// Shown when a level ends (args[0]: boss mode). Shows the level reward; the button adds it as
+	/// crystals, twice while double crystal is on, closes and loads the saved level.
+	/// </summary>
+	public class CollectPanel : AbstractAnimPanel
+	{
+		[SerializeField] private Text m_TxtReward;
+		[SerializeField] private Button m_BtnCollect;
+
+		protected override void OnUIInit()
+		{
+			base.OnUIInit();
+			m_BtnCollect.onClick.AddListener(ClickCollect);
+		}
+
+		protected override void OnPanelOpen(params object[] args)
+		{
+			base.OnPanelOpen(args);
+			OpenDependPanel(EngineUI.MaskPanel);
+			m_TxtReward.text = LevelMgr.S.LevelReward.ToString();
+		}
+
+		private void ClickCollect()
+		{
+			PlayerInfoMgr.AddCrystal(LevelMgr.S.LevelReward * (FlyGiftMgr.S.IsDoubleCystal ? 2 : 1));
+			CloseSelfPanel();
+			LevelMgr.S.LoadLevel(DataClassHandler<GameData>.data.levelId);
+		}
+	}
+}

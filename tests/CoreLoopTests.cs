@@ -1,0 +1,148 @@
+using Qarth;
+using SydaTia.Game;
+using SydaTia.Player;
+using UnityEngine;
+using Xunit;
+
+namespace SydaTia.Tests
+{
+	public class CoreLoopTests
+	{
+		static GameData Data { get { return DataClassHandler<GameData>.data; } }
+
+		/// <summary>
+		/// Fires the level's 30 coins; the first hits strike the teddy, the last lands on a wall.
+		/// </summary>
+		static void ShootOut(Session s, int hits)
+		{
+			s.Do("wait 1");
+			for (int i = 0; i < 30; i++)
+			{
+				s.Do("click GamingPanel/m_BtnShoot");
+				s.Do(i < hits ? "collide Coin Player" : i == 29 ? "collide Coin #Wall" : "wait 0");
+			}
+			s.Do("wait 1");
+		}
+
+		[Fact]
+		public void ShootTakesAmmoAndFiresACoinUntilEmpty()
+		{
+			Session s = Harness.Boot();
+			s.Do("click GamingPanel/m_BtnShoot");
+			Assert.Equal("x29", Harness.Text("GamingPanel/m_TxtLevelCount"));
+			Assert.True(Host.Find("Coin").activeInHierarchy);
+			UiButtonLong hold = Host.Find("GamingPanel/m_BtnLong").GetComponent<UiButtonLong>();
+			hold.OnPointerDown(null);
+			s.Do("wait 0.5");
+			hold.OnPointerUp(null);
+			s.Do("wait 0.5");
+			Assert.Equal(27, LevelMgr.S.BullectAmount);
+			Assert.Equal(3, Data.LstCoinData.Count);
+			for (int i = 0; i < 28; i++)
+			{
+				s.Do("click GamingPanel/m_BtnShoot");
+			}
+			Assert.Equal("x0", Harness.Text("GamingPanel/m_TxtLevelCount"));
+			Assert.Equal(30, Data.LstCoinData.Count);
+		}
+
+		[Fact]
+		public void KillPassesAndCollectPaysDoubleAndLoadsTheNextLevel()
+		{
+			Session s = Harness.Boot();
+			s.Do("wait 1");
+			while (!LevelMgr.S.LevelPassFlag)
+			{
+				s.Do("click GamingPanel/m_BtnShoot");
+				s.Do("collide Coin Player");
+			}
+			s.Do("wait 4");
+			long reward = LevelMgr.S.LevelReward;
+			Assert.Equal(LevelMgr.S.HitCount * 2 * 3, reward);
+			Assert.Equal(reward.ToString(), Harness.Text("UIRoot/CollectPanel/m_TxtReward"));
+			Assert.Equal(1, Data.levelId);
+			int cost = 30 - LevelMgr.S.BullectAmount;
+			FlyGiftMgr.S.StartDoubleCystal();
+			s.Do("click UIRoot/CollectPanel/m_BtnCollect");
+			s.Do("wait 2");
+			Assert.Null(UIMgr.S.FindPanel(UIID.CollectPanel));
+			Assert.Equal(reward * 2, PlayerInfoMgr.playerCrystal);
+			Assert.Equal(LevelState.Loaded, LevelMgr.S.LevelState);
+			Assert.True(Host.Find("Player").activeInHierarchy);
+			Assert.Equal("x30", Harness.Text("GamingPanel/m_TxtLevelCount"));
+			Assert.Equal(170 - cost, PlayerInfoMgr.playerTokens);
+
+			Harness.Boot(false);
+			Assert.Equal("2", Harness.Text("GamingPanel/m_TxtGameLevel"));
+			Assert.Equal(reward * 2, PlayerInfoMgr.playerCrystal);
+		}
+
+		[Fact]
+		public void FailReplaysTheLevelAndWaitsForTokens()
+		{
+			Session s = Harness.Boot();
+			PlayerInfoMgr.AddTokens(29 - PlayerInfoMgr.playerTokens);
+			ShootOut(s, 2);
+			Assert.Equal("4", Harness.Text("UIRoot/CollectPanel/m_TxtReward"));
+			s.Do("click UIRoot/CollectPanel/m_BtnCollect");
+			Assert.Equal(4, PlayerInfoMgr.playerCrystal);
+			Assert.Equal(0, Data.levelId);
+			Assert.Equal(LevelState.Waiting, LevelMgr.S.LevelState);
+			Assert.Equal(29, PlayerInfoMgr.playerTokens);
+
+			s.Do("collide Coin #AddCoin");
+			s.Do("move Coin 0 -11 0");
+			s.Do("wait 0.5");
+			Assert.Equal(LevelState.Loaded, LevelMgr.S.LevelState);
+			Assert.Equal(0, PlayerInfoMgr.playerTokens);
+			Assert.Equal("x30", Harness.Text("GamingPanel/m_TxtLevelCount"));
+			Assert.True(Host.Find("Player").activeInHierarchy);
+		}
+
+		[Fact]
+		public void CoinsPastThePayLinePayTokensOrCapsuleCoins()
+		{
+			Session s = Harness.Boot();
+			int tokens = PlayerInfoMgr.playerTokens;
+			s.Do("click GamingPanel/m_BtnShoot");
+			s.Do("move Coin 0 -11 0");
+			Assert.Equal(tokens, PlayerInfoMgr.playerTokens);
+			Assert.Empty(Data.LstCoinData);
+			for (int i = 1; i <= 2; i++)
+			{
+				MachineMgr.S.SpawnCoin(1, CoinType.SilverCoin);
+				s.Do("collide Coin #AddCoin");
+				s.Do("move Coin 0 -11 0");
+				Assert.Equal(i.ToString(), Harness.Text("GamingPanel/m_TxtGaCount"));
+				Assert.Equal("coin_03", Host.Find("GamingPanel/m_ImgAddDuckCoins").GetComponent<UnityEngine.UI.Image>().sprite.name);
+			}
+			Assert.Equal(tokens, PlayerInfoMgr.playerTokens);
+		}
+
+		[Fact]
+		public void CoinsOnTheBoardAreKeptAcrossStarts()
+		{
+			Session s = Harness.Boot();
+			s.Do("click GamingPanel/m_BtnShoot");
+			s.Do("move Coin 3 2 -5");
+			s.Quit();
+			Harness.Boot(false);
+			Assert.Single(Data.LstCoinData);
+			Assert.Equal(new Vector3(3, 2, -5), Host.Find("Coin").transform.position);
+		}
+
+		[Fact]
+		public void LevelsPastTheTableReuseItsLastRow()
+		{
+			Harness.Boot();
+			Data.levelId = 7;
+			DataClassHandler<GameData>.Save();
+			Harness.Boot(false);
+			Assert.Equal(30, LevelMgr.S.BullectAmount);
+			Assert.True(Host.Find("Player").activeInHierarchy);
+			LevelMgr.S.HitCount = 1;
+			LevelMgr.S.CalLevelReward(7, true);
+			Assert.Equal(2 * 3 * 3, LevelMgr.S.LevelReward);
+		}
+	}
+}
