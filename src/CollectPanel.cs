@@ -10,8 +10,10 @@ namespace SydaTia.Game
 	/// </summary>
 	public class CollectPanel : AbstractAnimPanel
 	{
-		[SerializeField] private Text m_TxtReward;
-		[SerializeField] private Button m_BtnCollect;
+		[SerializeField]
+		Text m_TxtReward;
+		[SerializeField]
+		Button m_BtnCollect;
 
 		protected override void OnUIInit()
 		{
@@ -26,7 +28,7 @@ namespace SydaTia.Game
 			m_TxtReward.text = LevelMgr.S.LevelReward.ToString();
 		}
 
-		private void ClickCollect()
+		void ClickCollect()
 		{
 			PlayerInfoMgr.AddCrystal(LevelMgr.S.LevelReward * (FlyGiftMgr.S.IsDoubleCystal ? 2 : 1));
 			CloseSelfPanel();

@@ -92,13 +92,15 @@ namespace SydaTia.Game
             if (isShowSuccess && isRewardSuccess)
             {
                 DataClassHandler<GameData>.data.AddAdTask();
+                // The ad gives the charge that Handler then takes, so the count stays at 0.
+                m_SkillTimer.AddCount(1);
                 Handler();
             }
         }
 
         void Handler()
         {
-            // The count is decreased before the effect on both the normal path and the ad path.
+            // The count is decreased before the effect; on the ad path the ad has just added it.
             m_SkillTimer.AddCount(-1);
             switch (m_Type)
             {

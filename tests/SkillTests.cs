@@ -91,6 +91,7 @@ namespace SydaTia.Tests
 			session.Do("click " + Btn + "2]/m_BtnUse");
 			session.Do("wait 0.1");
 			Assert.Equal(coins + 3, Coins());
+			Assert.Equal("0", Harness.Text(Btn + "2]/m_TxtCount"));
 		}
 
 		[Fact]

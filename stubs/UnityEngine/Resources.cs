@@ -1,4 +1,4 @@
-// Stand-in for Unity's Resources, TextAsset and ScriptableObject: assets come from Resources/assets.txt (see CONTRACT).
+// Stand-in for Unity's Resources, TextAsset and ScriptableObject: assets come from Resources/assets.txt (its format is described at its top).
 using System;
 using System.Collections.Generic;
 using System.IO;
