@@ -144,5 +144,17 @@ namespace SydaTia.Tests
 			LevelMgr.S.CalLevelReward(7, true);
 			Assert.Equal(2 * 3 * 3, LevelMgr.S.LevelReward);
 		}
+
+		[Fact]
+		public void SpendingMoreThanHeldIsRefusedAndKeepsTheCounts()
+		{
+			Harness.Boot();
+			Assert.False(PlayerInfoMgr.AddTokens(-(PlayerInfoMgr.playerTokens + 1)));
+			Assert.False(PlayerInfoMgr.AddCrystal(-1));
+			Assert.Equal(170, PlayerInfoMgr.playerTokens);
+			Assert.Equal(0, PlayerInfoMgr.playerCrystal);
+			Assert.True(PlayerInfoMgr.AddTokens(-170));
+			Assert.Equal(0, PlayerInfoMgr.playerTokens);
+		}
 	}
 }
