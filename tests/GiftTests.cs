@@ -84,11 +84,7 @@ namespace SydaTia.Tests
 			{
 				FlyGiftMgr.S.AddShootCount();
 			}
-			s.Do("click GamingPanel/m_BtnFlyGift");
-			s.Do("wait 1");
-			Assert.Equal("", Harness.Text("FlyGiftPanel/m_TxtTitle"));
-			s.Do("click FlyGiftPanel/m_BtnClose");
-			s.Do("wait 1");
+			Assert.False(Host.Find("GamingPanel/m_BtnFlyGift").activeSelf);
 			FlyGiftMgr.S.AddShootCount();
 			s.Do("click GamingPanel/m_BtnFlyGift");
 			s.Do("wait 1");

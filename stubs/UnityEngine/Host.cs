@@ -217,11 +217,6 @@ namespace UnityEngine
 			Input.Press(key);
 		}
 
-		public static void SetMouse(Vector3 position)
-		{
-			Input.mousePosition = position;
-		}
-
 		/// <summary>Sends a message to every script on an active object.</summary>
 		public static void SendToAll(string message, params object[] args)
 		{

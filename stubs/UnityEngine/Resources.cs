@@ -113,7 +113,7 @@ namespace UnityEngine
 			{
 				Serialization.m_Lengths = outer;
 			}
-			// PATH=Comp,Comp: the object at PATH under the prefab (made if missing) carries these components too.
+			// PATH=Comp,Comp: the object at PATH under the prefab (made if missing) carries these components too; '-' starts it inactive.
 			foreach (string s in c.Length > 3 ? c[3].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : new string[0])
 			{
 				string[] kv = s.Split('=');
@@ -132,7 +132,11 @@ namespace UnityEngine
 					}
 					foreach (string type in kv[1].Split(','))
 					{
-						if (at.gameObject.GetComponent(TypeOf(type)) == null)
+						if (type == "-")
+						{
+							at.gameObject.SetActive(false);
+						}
+						else if (at.gameObject.GetComponent(TypeOf(type)) == null)
 						{
 							at.gameObject.AddComponent(TypeOf(type));
 						}
