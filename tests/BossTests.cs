@@ -4,13 +4,12 @@ using Qarth;
 using SydaTia.Game;
 using UnityEngine;
 using Xunit;
+using static SydaTia.Tests.Harness;
 
 namespace SydaTia.Tests
 {
 	public class BossTests
 	{
-		static GameData Data { get { return DataClassHandler<GameData>.data; } }
-
 		static long Now { get { return long.Parse(GameExtensions.GetTimeStamp()); } }
 
 		static SydaTia.Player.Session Reboot(Action change)

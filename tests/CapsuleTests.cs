@@ -4,13 +4,12 @@ using SydaTia.Game;
 using SydaTia.Player;
 using UnityEngine;
 using Xunit;
+using static SydaTia.Tests.Harness;
 
 namespace SydaTia.Tests
 {
 	public class CapsuleTests
 	{
-		static GameData Data => DataClassHandler<GameData>.data;
-
 		static int Props => Data.lstProp.Sum(p => p.count);
 
 		/// <summary>A boot where the first capsule coins (as a boss pays them) open the capsule panel.</summary>

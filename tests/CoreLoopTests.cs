@@ -3,13 +3,12 @@ using SydaTia.Game;
 using SydaTia.Player;
 using UnityEngine;
 using Xunit;
+using static SydaTia.Tests.Harness;
 
 namespace SydaTia.Tests
 {
 	public class CoreLoopTests
 	{
-		static GameData Data { get { return DataClassHandler<GameData>.data; } }
-
 		/// <summary>
 		/// Fires the level's 30 coins; the first hits strike the teddy, the last lands on a wall.
 		/// </summary>

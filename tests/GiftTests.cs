@@ -2,13 +2,12 @@ using Qarth;
 using SydaTia.Game;
 using UnityEngine;
 using Xunit;
+using static SydaTia.Tests.Harness;
 
 namespace SydaTia.Tests
 {
 	public class GiftTests
 	{
-		static GameData Data { get { return DataClassHandler<GameData>.data; } }
-
 		static GamingPanel Gaming { get { return UIMgr.S.FindPanel(UIID.GamingPanel) as GamingPanel; } }
 
 		[Fact]

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using Qarth;
+using SydaTia.Game;
 using SydaTia.Player;
 using UnityEngine;
 using Xunit;
@@ -39,6 +41,8 @@ namespace SydaTia.Tests
 			string shown = session.Execute(line);
 			Assert.True(shown == null, shown);
 		}
+
+		public static GameData Data { get { return DataClassHandler<GameData>.data; } }
 
 		public static string Text(string path)
 		{

@@ -6,14 +6,13 @@ using SydaTia.Player;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static SydaTia.Tests.Harness;
 
 namespace SydaTia.Tests
 {
 	public class ShopTests
 	{
 		const string Item = "CrystalShopPanel/m_ListView/Item";
-
-		static GameData Data { get { return DataClassHandler<GameData>.data; } }
 
 		static bool On(string path)
 		{

@@ -4,13 +4,12 @@ using Qarth;
 using SydaTia.Game;
 using UnityEngine;
 using Xunit;
+using static SydaTia.Tests.Harness;
 
 namespace SydaTia.Tests
 {
 	public class SlotTests
 	{
-		static GameData Data => DataClassHandler<GameData>.data;
-
 		/// <summary>What a row's reward adds to: coins of its kind on the board, or its skill's charges.</summary>
 		static int Held(TDSlotWheel row)
 		{
