@@ -48,9 +48,16 @@ namespace SydaTia.Game
             UpdateHp();
         }
 
+        /// <summary>
+        /// The pig is a bonus beside the level's teddy: its kill neither flags nor passes the level.
+        /// </summary>
+        public override void BeforeDie()
+        {
+        }
+
         public override void OnDeath()
         {
-            base.OnDeath();
+            DataClassHandler<GameData>.data.AddExp(m_InitHp);
             TMonoSingleton<UIMgr>.S.OpenTopPanel(UIID.PigRewardPanel);
         }
 

@@ -119,6 +119,8 @@ namespace SydaTia.Tests
 				s.Do("wait 2");
 			}
 			Assert.True(Host.Find("Effect_GoldPig").activeInHierarchy);
+			Assert.Equal(0, Data.levelId);
+			Assert.Equal(LevelState.Loaded, LevelMgr.S.LevelState);
 			Assert.Equal("x " + Define.GOLD_PIG_REWARD_BASE, Harness.Text("PigRewardPanel/m_TxtReward"));
 			int tokens = PlayerInfoMgr.playerTokens;
 			s.Do("click PigRewardPanel/m_BtnGet");
