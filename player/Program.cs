@@ -1,4 +1,4 @@
-// The start: Unity's part of running the game (DESIGN.md, "The start").
+// The start: Unity's part of running the game (README, "Commands").
 using System;
 
 namespace SydaTia.Player

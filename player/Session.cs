@@ -1,4 +1,4 @@
-// The host's part of Unity (DESIGN.md, "The start"): loads the scene root, runs frames and hands the
+// The host's part of Unity (README, "Commands"): loads the scene root, runs frames and hands the
 // player's input on, one command a line.
 using System;
 using System.Globalization;
@@ -6,12 +6,13 @@ using System.Text;
 using HedgehogTeam.EasyTouch;
 using SydaTia.Game;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace SydaTia.Player
 {
 	/// <summary>
-	/// One run of the scene: boots GameplayRoot and carries out the commands wait, click, key,
+	/// One run of the scene: boots GameplayRoot and carries out the commands wait, click, hold, key,
 	/// collide, move, print and quit.
 	/// </summary>
 	public class Session
@@ -50,6 +51,8 @@ namespace SydaTia.Player
 						return null;
 					case "click":
 						return Click(parts[1]);
+					case "hold":
+						return Hold(parts[1], Number(parts[2]));
 					case "key":
 						Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), parts[1], true));
 						Host.Step();
@@ -128,6 +131,37 @@ namespace SydaTia.Player
 				toggle.isOn = !toggle.isOn;
 			}
 			EasyTouch.RaiseTouchUp(gesture);
+			Host.Step();
+			return null;
+		}
+
+		/// <summary>
+		/// Presses the pointer on the object at path (every IPointerDownHandler on it), runs seconds of
+		/// frames, then lifts it.
+		/// </summary>
+		string Hold(string path, float seconds)
+		{
+			GameObject obj = Host.Find(path);
+			if (obj == null || !obj.activeInHierarchy)
+			{
+				return "not found: " + path;
+			}
+			PointerEventData data = new PointerEventData(null);
+			foreach (IPointerDownHandler handler in obj.GetComponentsInChildren<IPointerDownHandler>())
+			{
+				if (((Component)handler).gameObject == obj)
+				{
+					handler.OnPointerDown(data);
+				}
+			}
+			Host.Run(seconds);
+			foreach (IPointerUpHandler handler in obj.GetComponentsInChildren<IPointerUpHandler>())
+			{
+				if (((Component)handler).gameObject == obj)
+				{
+					handler.OnPointerUp(data);
+				}
+			}
 			Host.Step();
 			return null;
 		}

@@ -6,7 +6,8 @@ namespace SydaTia.Game
 {
 	/// <summary>
 	/// Shown when a level ends (args[0]: boss mode). Shows the level reward; the button adds it as
-	/// crystals, twice while double crystal is on, closes and loads the saved level.
+	/// crystals, twice while double crystal is on and raised by the extra-crystal buff, closes and
+	/// loads the saved level.
 	/// </summary>
 	public class CollectPanel : AbstractAnimPanel
 	{
@@ -30,7 +31,7 @@ namespace SydaTia.Game
 
 		void ClickCollect()
 		{
-			PlayerInfoMgr.AddCrystal(LevelMgr.S.LevelReward * (FlyGiftMgr.S.IsDoubleCystal ? 2 : 1));
+			PlayerInfoMgr.AddCrystal(Mathf.CeilToInt(LevelMgr.S.LevelReward * (FlyGiftMgr.S.IsDoubleCystal ? 2 : 1) * DataClassHandler<GameData>.data.BuffExtraCrystal()));
 			CloseSelfPanel();
 			LevelMgr.S.LoadLevel(DataClassHandler<GameData>.data.levelId);
 		}

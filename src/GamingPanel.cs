@@ -55,6 +55,8 @@ namespace SydaTia.Game
         Button m_BtnFTask;
         [SerializeField]
         Button m_BtnHelp;
+        [SerializeField]
+        Button m_BtnUpgrade;
 
         [SerializeField]
         Image m_ImgCardPrefab;
@@ -141,6 +143,11 @@ namespace SydaTia.Game
                 UIMgr.S.OpenTopPanel(UIID.CrystalShopPanel);
             });
 
+            m_BtnUpgrade.onClick.AddListener(() =>
+            {
+                UIMgr.S.OpenTopPanel(UIID.LevelUpgradePanel);
+            });
+
             m_BtnSign.onClick.AddListener(()=> 
             {
                 if (MachineMgr.S.IsBossSign)
@@ -154,6 +161,7 @@ namespace SydaTia.Game
             });
 
             m_BtnFlyGift.onClick.AddListener(OnClickFlyGift);
+            m_TweenFlyGift.onComplete.AddListener(OnCompleteGiftFly);
 
             m_BtnFTask.onClick.AddListener(()=> 
             {

@@ -135,8 +135,8 @@ namespace SydaTia.Tests
 			var s = Reboot(() => Data.levelId = 10);
 			s.Do("click SignPanel/m_BtnClose");
 			s.Do("wait 1");
-			// The teddy of level 10 has 80 hp.
-			Kill(s, "Player", 8);
+			// The teddy of level 10 has 200 hp.
+			Kill(s, "Player", 20);
 			Assert.Equal(11, Data.levelId);
 			s.Do("click RatePanel/m_BtnClose");
 			s.Do("wait 1");

@@ -30,10 +30,7 @@ namespace SydaTia.Tests
 			s.Do("click GamingPanel/m_BtnShoot");
 			Assert.Equal("x29", Harness.Text("GamingPanel/m_TxtLevelCount"));
 			Assert.True(Host.Find("Coin").activeInHierarchy);
-			UiButtonLong hold = Host.Find("GamingPanel/m_BtnLong").GetComponent<UiButtonLong>();
-			hold.OnPointerDown(null);
-			s.Do("wait 0.5");
-			hold.OnPointerUp(null);
+			s.Do("hold GamingPanel/m_BtnLong 0.5");
 			s.Do("wait 0.5");
 			Assert.Equal(27, LevelMgr.S.BullectAmount);
 			Assert.Equal(3, Data.LstCoinData.Count);
@@ -41,6 +38,7 @@ namespace SydaTia.Tests
 			{
 				s.Do("click GamingPanel/m_BtnShoot");
 			}
+			s.Do("hold GamingPanel/m_BtnLong 1");
 			Assert.Equal("x0", Harness.Text("GamingPanel/m_TxtLevelCount"));
 			Assert.Equal(30, Data.LstCoinData.Count);
 		}
@@ -134,14 +132,14 @@ namespace SydaTia.Tests
 		public void LevelsPastTheTableReuseItsLastRow()
 		{
 			Harness.Boot();
-			Data.levelId = 7;
+			Data.levelId = 12;
 			DataClassHandler<GameData>.Save();
 			Harness.Boot(false);
 			Assert.Equal(30, LevelMgr.S.BullectAmount);
 			Assert.True(Host.Find("Player").activeInHierarchy);
 			LevelMgr.S.HitCount = 1;
-			LevelMgr.S.CalLevelReward(7, true);
-			Assert.Equal(2 * 3 * 3, LevelMgr.S.LevelReward);
+			LevelMgr.S.CalLevelReward(12, true);
+			Assert.Equal(2 * 3 * 6, LevelMgr.S.LevelReward);
 		}
 
 		[Fact]

@@ -101,6 +101,27 @@ namespace SydaTia.Tests
 		}
 
 		[Fact]
+		public void AnUntappedGiftFliesOffAndTheNextShowsTenSecondsAfterTheLastOneLeft()
+		{
+			var s = Harness.Boot();
+			Gaming.AddFlyGift(GiftType.GoldPig);
+			Gaming.AddFlyGift(GiftType.Double);
+			Gaming.AddFlyGift(GiftType.Double);
+			s.Do("wait 9");
+			Assert.True(Host.Find("GamingPanel/m_BtnFlyGift").activeSelf);
+			s.Do("wait 2");
+			Assert.False(Host.Find("GamingPanel/m_BtnFlyGift").activeSelf);
+			s.Do("wait 10");
+			s.Do("click GamingPanel/m_BtnFlyGift");
+			s.Do("wait 1");
+			s.Do("click FlyGiftPanel/m_BtnAd");
+			s.Do("wait 9");
+			Assert.False(Host.Find("GamingPanel/m_BtnFlyGift").activeSelf);
+			s.Do("wait 2");
+			Assert.True(Host.Find("GamingPanel/m_BtnFlyGift").activeSelf);
+		}
+
+		[Fact]
 		public void LowTokensOfferTheGoldPigWhoseKillPaysItsReward()
 		{
 			var s = Harness.Boot();

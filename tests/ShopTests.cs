@@ -93,7 +93,7 @@ namespace SydaTia.Tests
 		}
 
 		[Fact]
-		public void KillGivesExpAndF6LevelsUpTheBuffs()
+		public void KillGivesExpAndF6LevelsUpTheBuffsThatTheCollectPays()
 		{
 			Session s = Harness.Boot();
 			KillTeddy(s);
@@ -108,6 +108,9 @@ namespace SydaTia.Tests
 			Assert.Equal("0/80", Harness.Text("LevelUpPanel/m_TxtProcess"));
 			Assert.Equal("5%", Harness.Text("LevelUpPanel/m_GridTrans/Buff0/m_TxtBefore"));
 			Assert.False(Enabled("LevelUpPanel/m_BtnLevelUp"));
+			s.Do("wait 4");
+			s.Do("click UIRoot/CollectPanel/m_BtnCollect");
+			Assert.Equal(Mathf.CeilToInt(LevelMgr.S.LevelReward * 1.05f), PlayerInfoMgr.playerCrystal);
 		}
 
 		[Fact]
@@ -173,7 +176,7 @@ namespace SydaTia.Tests
 		public void LevelUpgradesBuyDamageAndAmmoWithCrystals()
 		{
 			Session s = Harness.Boot();
-			UIMgr.S.OpenTopPanel(UIID.LevelUpgradePanel);
+			s.Do("click GamingPanel/m_BtnUpgrade");
 			s.Do("wait 1");
 			PlayerInfoMgr.AddCrystal(110);
 			string damage = "LevelUpgradePanel/m_LstUpgradeButton[0]/";
@@ -189,7 +192,7 @@ namespace SydaTia.Tests
 			Assert.Equal(88, teddy.hp);
 			s.Quit();
 			Harness.Boot(false);
-			Assert.Equal(35, LevelMgr.S.BullectAmount);
+			Assert.Equal("x35", Harness.Text("GamingPanel/m_TxtLevelCount"));
 		}
 	}
 }

@@ -1,7 +1,8 @@
-// Stand-in for DOTween (DG.Tweening): the DOTween entry point, tween settings and the shortcut tweens the game calls.
+// Stand-in for DOTween (DG.Tweening): the DOTween entry point, tween settings, the shortcut tweens and the path component the game calls.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace DG.Tweening
@@ -348,10 +349,13 @@ namespace DG.Tweening
 		}
 	}
 
-	/// <summary>Stand-in for DOTween's path component: it holds no waypoints here, so a restart only puts the object back where it began.</summary>
+	/// <summary>Stand-in for DOTween's path component: it holds no waypoints, so a flight is only its duration (10 s, long enough to tap what flies); a restart puts the object back where it began and flies again, and onComplete runs when a flight ends.</summary>
 	public class DOTweenPath : MonoBehaviour
 	{
+		public float duration = 10f;
+		public UnityEvent onComplete = new UnityEvent();
 		private Vector3 m_Start;
+		private Tween m_Flight;
 
 		private void Awake()
 		{
@@ -360,12 +364,18 @@ namespace DG.Tweening
 
 		public void DORestart()
 		{
+			DOPause();
 			transform.localPosition = m_Start;
+			m_Flight = new Tweener(this, duration, () => e => { }).SetEase(Ease.Linear).OnComplete(onComplete.Invoke);
 		}
 
-		/// <summary>Nothing plays, so there is nothing to pause.</summary>
+		/// <summary>Stops the flight, so it does not complete.</summary>
 		public void DOPause()
 		{
+			if (m_Flight != null)
+			{
+				m_Flight.Kill();
+			}
 		}
 	}
 }
