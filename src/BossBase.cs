@@ -77,7 +77,8 @@ namespace SydaTia.Game
 			// ignored.
 			if (m_Timer >= 8.5f)
 			{
-				m_Shief.Play(true);
+				if (m_Shief != null)
+					m_Shief.Play(true);
 				m_Timer = 0;
 			}
 		}

@@ -22,7 +22,7 @@ namespace SydaTia.Game
             {
                 m_CapCoinData = new CapsuleCoinData();
                 DataClassHandler<GameData>.data.AddCapsuleCoin(m_CapCoinData);
-                m_RigBody.AddRelativeForce(transform.forward * 60f, ForceMode.Impulse);
+                m_RigBody.AddRelativeForce(Vector3.forward * 60f, ForceMode.Impulse);
             }
             else
             {

@@ -85,6 +85,9 @@ namespace SydaTia.Game
             //初始化缩放金币特效
             prefabSplash = m_Loader.LoadSync("Effect_ScaleWithGold") as UnityEngine.GameObject;
             GameObjectPoolMgr.S.AddPool("Effect_ScaleWithGold", prefabSplash, 100, 10);
+
+            prefabSplash = m_Loader.LoadSync("Eff_DiamondBigGet") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("Eff_DiamondBigGet", prefabSplash, 5, 3);
         }
 
         private void PlayParticleSystem(UnityEngine.GameObject p, UnityEngine.Vector3 position)

@@ -11,6 +11,8 @@ namespace SydaTia.Game
 
         int m_ShootCount;
 
+        int m_CystalShootCount;
+
         bool m_FirstBossShow;
 
         bool m_GfitShowAvaliable;
@@ -63,24 +65,25 @@ namespace SydaTia.Game
 
         public void AddShootCount()
         {
-            // Shots are not counted before level 5 or while a double-crystal gift is pending or
-            // active.
+            // Shots are not counted before level 5; the double-crystal count also stops while its
+            // gift is pending or active.
             if(DataClassHandler<GameData>.data.levelId < 5)
             {
                 return;
             }
 
+            m_ShootCount++;
             if (!m_IsDoubleCysCheck)
             {
                 return;
             }
-            m_ShootCount++;
+            m_CystalShootCount++;
 
-            if (m_ShootCount >= 60)
+            if (m_CystalShootCount >= 60)
             {
                 // Subtracting keeps any extra shots. Counting then stops until StartDoubleCystal's
                 // timer turns it back on.
-                m_ShootCount -= 60;
+                m_CystalShootCount -= 60;
                 SetCheckDoubleCystalState(false);
                 (TMonoSingleton<UIMgr>.S.FindPanel(UIID.GamingPanel) as GamingPanel).AddFlyGift(GiftType.DoubleCystal);
             }

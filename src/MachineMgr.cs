@@ -51,6 +51,7 @@ namespace SydaTia.Game
 
         private int m_ObjSkillTimer = -1;
         private int m_IntShootTimer = -1;
+        private int m_IntPowerTimer = -1;
 
         private float m_DegreeObj;//转盘障碍物角度
         private float m_DegreeRate = 0;//转盘障碍物角度变化率
@@ -173,9 +174,9 @@ namespace SydaTia.Game
                 if (m_IsPowerModeOpen)
                 {
                     // Power mode turns itself off after 30 scaled seconds by calling this handler
-                    // again with false. The timer id is not kept, so this call cannot be
-                    // cancelled.
-                    TMonoSingleton<Timer>.S.Post2Scale(count => UpdateMachineState(0, new object[] { false }), 30f);
+                    // again with false; switching it on again restarts the 30 seconds.
+                    TMonoSingleton<Timer>.S.Cancel(m_IntPowerTimer);
+                    m_IntPowerTimer = TMonoSingleton<Timer>.S.Post2Scale(count => UpdateMachineState(0, new object[] { false }), 30f);
                 }
                 else
                 {

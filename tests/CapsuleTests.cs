@@ -90,6 +90,17 @@ namespace SydaTia.Tests
 		}
 
 		[Fact]
+		public void ANewCapsuleIsPushedAlongItsOwnForward()
+		{
+			Harness.Boot();
+			GameObject capsule = GameObjectPoolMgr.S.Allocate("CapsuleCoin");
+			capsule.transform.eulerAngles = new Vector3(0, 90, 0);
+			capsule.GetComponent<CapsuleCoin>().Init();
+			Vector3 velocity = capsule.transform.Find("m_RigBody").GetComponent<Rigidbody>().velocity;
+			Assert.Equal(0f, (velocity - capsule.transform.forward * 60f).magnitude, 3);
+		}
+
+		[Fact]
 		public void SellingACompleteSuitTakesItsPropsAndPays()
 		{
 			Session session = BootWithCoins(1);

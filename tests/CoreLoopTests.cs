@@ -117,6 +117,18 @@ namespace SydaTia.Tests
 		}
 
 		[Fact]
+		public void BigCoinsEffectFliesBeforeItsCallbackRuns()
+		{
+			Session s = Harness.Boot();
+			bool done = false;
+			EffectControl.S.PlayGetBigCoinsEffect(GameplayMgr.S.trsRootEffect, Vector3.zero, Vector3.one, () => done = true);
+			Assert.False(done);
+			Assert.True(Host.Find("Eff_DiamondBigGet").activeInHierarchy);
+			s.Do("wait 1.1");
+			Assert.True(done);
+		}
+
+		[Fact]
 		public void CoinsOnTheBoardAreKeptAcrossStarts()
 		{
 			Session s = Harness.Boot();

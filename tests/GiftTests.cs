@@ -101,6 +101,21 @@ namespace SydaTia.Tests
 		}
 
 		[Fact]
+		public void MoreThan180ShotsInThe90SecondCountdownOfferTheDoubleGift()
+		{
+			var s = Harness.Boot();
+			Data.levelId = 5;
+			for (int i = 0; i < 181; i++)
+			{
+				FlyGiftMgr.S.AddShootCount();
+			}
+			s.Do("wait 90");
+			s.Do("click GamingPanel/m_BtnFlyGift");
+			s.Do("wait 1");
+			Assert.Equal(TDLanguageTable.Get("PowerTime"), Harness.Text("FlyGiftPanel/m_TxtTitle"));
+		}
+
+		[Fact]
 		public void AnUntappedGiftFliesOffAndTheNextShowsTenSecondsAfterTheLastOneLeft()
 		{
 			var s = Harness.Boot();

@@ -39,17 +39,17 @@ namespace EZCameraShake
 		public float ScaleRoughness = 1f;
 		public Vector3 PositionInfluence;
 		public Vector3 RotationInfluence;
+		public float Magnitude;
+		public float Roughness;
 		public bool DeleteOnInactive = true;
-		internal float m_Magnitude;
-		internal float m_Roughness;
 		internal float m_FadeTime;
 		internal float m_FadeOutTime;
 		internal bool m_FadingIn;
 
 		internal CameraShakeInstance(float magnitude, float roughness, Vector3 posInfluence, Vector3 rotInfluence)
 		{
-			m_Magnitude = magnitude;
-			m_Roughness = roughness;
+			Magnitude = magnitude;
+			Roughness = roughness;
 			PositionInfluence = posInfluence;
 			RotationInfluence = rotInfluence;
 		}
