@@ -73,6 +73,7 @@ namespace SydaTia.Game
             }
 
             m_ShootCount++;
+            CheckGift();
             if (!m_IsDoubleCysCheck)
             {
                 return;
@@ -92,9 +93,9 @@ namespace SydaTia.Game
 
         void CheckGift()
         {
-            // The check runs only at the end of the timer, so more than 180 shots must already
-            // exist then; the gift appears at most once per countdown and never after the first
-            // boss fly.
+            // The check runs at the end of the timer and on each shot after it, so the gift shows
+            // once more than 180 shots are counted; it appears at most once per countdown and never
+            // after the first boss fly.
             if (m_ShootCount > 180 
                 && m_GfitShowAvaliable
                 && !m_IsShowGift

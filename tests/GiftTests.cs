@@ -116,6 +116,23 @@ namespace SydaTia.Tests
 		}
 
 		[Fact]
+		public void The181stShotAfterTheCountdownOffersTheDoubleGiftBehindTheCrystalOne()
+		{
+			var s = Harness.Boot();
+			s.Do("click GamingPanel/m_BtnShoot");
+			Data.levelId = 5;
+			s.Do("wait 90");
+			for (int i = 0; i < 181; i++)
+			{
+				FlyGiftMgr.S.AddShootCount();
+			}
+			s.Do("wait 21");
+			s.Do("click GamingPanel/m_BtnFlyGift");
+			s.Do("wait 1");
+			Assert.Equal(TDLanguageTable.Get("PowerTime"), Harness.Text("FlyGiftPanel/m_TxtTitle"));
+		}
+
+		[Fact]
 		public void AnUntappedGiftFliesOffAndTheNextShowsTenSecondsAfterTheLastOneLeft()
 		{
 			var s = Harness.Boot();
