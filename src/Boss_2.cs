@@ -35,6 +35,8 @@ namespace SydaTia.Game
 		protected override void  BeforeRecyle()
 		{
 			transform.DOKill();
+			// Killing the transform's tweens leaves the sequence running, so it is killed itself.
+			m_AnimSeq.Kill();
 			m_AnimSeq = null;
 		}
 

@@ -95,12 +95,14 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// Unlike OnPassLevel, this does not set m_IsDie.
+        /// Like OnPassLevel, this sets m_IsDie, so a later event does not recycle the pooled entity
+        /// or its life bar again.
         /// </summary>
         protected void ChangeBossMode(int key, params object[] para)
         {
             if (!m_IsDie)
             {
+                m_IsDie = true;
                 TMonoSingleton<GameObjectPoolMgr>.S.Recycle(gameObject);
                 WorldUIPanel.S.DestoryTeddyLife(m_LifeHandler.gameObject);
                 TMonoSingleton<EffectControl>.S.PlayHitEffect(transform.position + new Vector3(0, 7, 0), "DieBomb");

@@ -44,8 +44,9 @@ namespace SydaTia.Game
                         return temp;
                     }
                     // The power is computed in float, so it carries float precision before being
-                    // parsed back into a BigInteger.
-                    temp = (new BigInteger(Mathf.Pow(lvl + 1, float.Parse(args[1].ToString())).ToString()) + args[2]) * (args[0]); ;
+                    // parsed back into a BigInteger; "F0" writes it in whole digits, never in
+                    // exponent form.
+                    temp = (new BigInteger(Mathf.Pow(lvl + 1, float.Parse(args[1].ToString())).ToString("F0")) + args[2]) * (args[0]); ;
                     break;
                 case 4:
                     if (args.Length < 2)
@@ -57,7 +58,7 @@ namespace SydaTia.Game
                         // 4i³ + 6i² + 4i + 1 equals (i+1)⁴ - i⁴, so the loop totals args[1] *
                         // (lvl+1)⁴ + args[0]. For lvl 2 the multiplier is 81.
                         var value = (4 * Mathf.Pow(i, 3) + 6 * Mathf.Pow(i, 2) + 4 * i + 1);
-                        temp += args[1] * new BigInteger(value.ToString());
+                        temp += args[1] * new BigInteger(value.ToString("F0"));
                     }
                     temp += args[0];
                     break;

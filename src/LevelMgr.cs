@@ -109,6 +109,12 @@ namespace SydaTia.Game
 				UIMgr.S.OpenTopPanel(UIID.SignPanel);
 			}
 
+			// A failed or boss level leaves its obstacle standing; it goes before this load adds its own.
+			if (m_GlassRoot != null)
+			{
+				GameObject.Destroy(m_GlassRoot.gameObject);
+				m_GlassRoot = null;
+			}
 			if (m_GlassRoot == null)
 			{
 				m_GlassRoot = new GameObject("GlassRoot").transform;

@@ -22,9 +22,9 @@ namespace SydaTia.Game
 			if (target && m_Par && m_Par.isPlaying)
 			{
 				m_ArrCount = m_Par.GetParticles(m_ParsSub);
-				// Each frame moves every particle a tenth of the way to a fixed point in the
-				// custom space.
-				Vector3 pos = new Vector3(100, 100, 100);
+				// Each frame moves every particle a tenth of the way to the target, the origin of
+				// the custom space.
+				Vector3 pos = Vector3.zero;
 				for (int i = 0; i < m_ArrCount; i++)
 				{
 					m_ParsSub[i].position = Vector3.Lerp(m_ParsSub[i].position, pos, 0.1f);

@@ -52,7 +52,11 @@ namespace SydaTia.Game
 
                 att.Width = reg.originalWidth;
                 att.Height = reg.originalHeight;
-                att.offset = new float[2] { reg.offsetX, reg.offsetY };
+                // The eight corner values (bottom-left, upper-left, upper-right, bottom-right) of
+                // the quad, centred on the attachment and moved by the region's offset.
+                float halfW = reg.originalWidth * 0.5f, halfH = reg.originalHeight * 0.5f;
+                att.offset = new float[8] { reg.offsetX - halfW, reg.offsetY - halfH, reg.offsetX - halfW, reg.offsetY + halfH,
+                    reg.offsetX + halfW, reg.offsetY + halfH, reg.offsetX + halfW, reg.offsetY - halfH };
                 att.Path = reg.page.name;
                 att.X = 0;
                 att.y = 0;

@@ -68,6 +68,35 @@ namespace SydaTia.Tests
 		}
 
 		[Fact]
+		public void AKilledBossStaysStillInThePoolAndAPigItRemovedIsNotRemovedAgain()
+		{
+			Harness.Boot();
+			var s = Reboot(() => { Data.levelId = 6; Data.signData.signId = 1; });
+			PlayerInfoMgr.AddTokens(Define.GOLD_PIG_PREFIX1 - PlayerInfoMgr.playerTokens);
+			s.Do("click GamingPanel/m_BtnFlyGift");
+			s.Do("click FlyGiftPanel/m_BtnAd");
+			s.Do("wait 1");
+			s.Do("click SignPanel/m_BtnChallenge");
+			GameObject boss = Host.Find("p_Boss_1");
+			// Boss 1 has 120 hp.
+			Kill(s, "p_Boss_1", 12);
+			float x = boss.transform.position.x;
+			s.Do("wait 5");
+			Assert.Equal(x, boss.transform.position.x);
+			s.Do("click UIRoot/CollectPanel/m_BtnCollect");
+			s.Do("click GamingPanel/m_BtnSign");
+			s.Do("click SignPanel/m_BtnChallenge");
+			Transform effects = EffectControl.S.transform;
+			int bombs = 0;
+			for (int i = 0; i < effects.childCount; i++)
+			{
+				bombs += effects.GetChild(i).name == "DieBomb" && effects.GetChild(i).gameObject.activeSelf ? 1 : 0;
+			}
+			// Only the level's teddy bursts.
+			Assert.Equal(1, bombs);
+		}
+
+		[Fact]
 		public void TokensAreToppedUpTo200WhenTheRecoverTimeIsOver()
 		{
 			var s = Harness.Boot();

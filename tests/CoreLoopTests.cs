@@ -97,6 +97,20 @@ namespace SydaTia.Tests
 		}
 
 		[Fact]
+		public void AFailedLevelReloadsWithOneObstacle()
+		{
+			Harness.Boot();
+			Data.levelId = 2;
+			DataClassHandler<GameData>.Save();
+			Session s = Harness.Boot(false);
+			ShootOut(s, 2);
+			s.Do("click UIRoot/CollectPanel/m_BtnCollect");
+			s.Do("wait 1");
+			Assert.Equal(LevelState.Loaded, LevelMgr.S.LevelState);
+			Assert.Equal(1, Host.Find("GlassRoot").transform.childCount);
+		}
+
+		[Fact]
 		public void CoinsPastThePayLinePayTokensOrCapsuleCoins()
 		{
 			Session s = Harness.Boot();
