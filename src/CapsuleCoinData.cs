@@ -1,3 +1,4 @@
+using System;
 using Qarth;
 using UnityEngine;
 
@@ -26,10 +27,9 @@ namespace SydaTia.Game
 
 		public void UpdatePos(Vector3 pos, Vector3 rot)
 		{
-			// Stored as "x,y,z" strings in the current culture's number format, so a reader has to
-			// parse them with the same format.
-			posVec = $"{pos.x},{pos.y},{pos.z}";
-			rotVec = $"{rot.x},{rot.y},{rot.z}";
+			// Stored as "x,y,z" strings in the invariant number format, whatever the device's culture.
+			posVec = FormattableString.Invariant($"{pos.x},{pos.y},{pos.z}");
+			rotVec = FormattableString.Invariant($"{rot.x},{rot.y},{rot.z}");
 			SetDataDirty();
 		}
 	}

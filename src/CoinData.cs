@@ -1,3 +1,4 @@
+using System;
 using Qarth;
 using UnityEngine;
 
@@ -29,8 +30,8 @@ namespace SydaTia.Game
 		{
 			// Four decimals keep the saved string short; after a reload the coin sits up to
 			// 0.00005 units off per axis.
-			posVec = $"{trans.position.x.ToString("f4")},{trans.position.y.ToString("f4")},{trans.position.z.ToString("f4")}";
-			rotVec = $"{trans.eulerAngles.x.ToString("f4")},{trans.eulerAngles.y.ToString("f4")},{trans.eulerAngles.z.ToString("f4")}";
+			posVec = FormattableString.Invariant($"{trans.position.x:f4},{trans.position.y:f4},{trans.position.z:f4}");
+			rotVec = FormattableString.Invariant($"{trans.eulerAngles.x:f4},{trans.eulerAngles.y:f4},{trans.eulerAngles.z:f4}");
 			SetDataDirty();
 		}
 	}

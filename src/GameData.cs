@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Qarth;
 using UnityEngine;
 
@@ -146,7 +147,7 @@ namespace SydaTia.Game
 
 		/// <summary>
 		/// Fills null fields from older saves and re-attaches the dirty recorder, which is not
-		/// serialized. lstSkillData gets no null check, so a save without it throws here.
+		/// serialized. A save without lstSkillData gets the fresh-profile skill charges.
 		/// </summary>
 		public override void OnDataLoadFinish()
 		{
@@ -156,7 +157,7 @@ namespace SydaTia.Game
 			}
 			if (string.IsNullOrEmpty(fistStartTimeString))
 			{
-				fistStartTimeString = DateTime.Now.ToLongDateString();
+				fistStartTimeString = DateTime.Now.ToString("D", CultureInfo.InvariantCulture);
 			}
 			if (signData == null)
 			{
@@ -204,6 +205,10 @@ namespace SydaTia.Game
 			if (levelUpgrades == null)
 			{
 				levelUpgrades = new List<UpgradeInfo>();
+			}
+			if (lstSkillData == null)
+			{
+				InitSkillData();
 			}
 			m_LevelUpgradeHelper = new UpgradeInfoHelper("Level", levelUpgrades);
 			if (m_LevelUpgradeHelper.InitAsTable())
@@ -547,17 +552,22 @@ namespace SydaTia.Game
 		}
 
 		/// <summary>
-		/// Counts a year as 365 days, so across a leap year the result is one day off. Example: Dec
-		/// 31 to Jan 2 the next year gives 2 - 365 + 365 = 2.
+		/// Days since the first start, leap years included. Example: Dec 31 of a 365-day year to
+		/// Jan 2 the next year gives 2 - 365 + 365 = 2. The date is stored culture-free; an older
+		/// save holds it in the device's culture.
 		/// </summary>
 		public int GetPassDay()
 		{
-			DateTime dateTime = DateTime.Parse(fistStartTimeString);
+			DateTime dateTime;
+			if (!DateTime.TryParse(fistStartTimeString, CultureInfo.InvariantCulture, DateTimeStyles.None, out dateTime))
+			{
+				dateTime = DateTime.Parse(fistStartTimeString);
+			}
 			DateTime now = DateTime.Now;
 			int num = now.DayOfYear - dateTime.DayOfYear;
 			if (now.Year != dateTime.Year)
 			{
-				num += (now.Year - dateTime.Year) * 365;
+				num += (new DateTime(now.Year, 1, 1) - new DateTime(dateTime.Year, 1, 1)).Days;
 			}
 			return num;
 		}
@@ -647,11 +657,10 @@ namespace SydaTia.Game
 		{
 			int suidIdByBuffType = TDSuitInfoTable.GetSuidIdByBuffType(BuffType.ExtraCoin);
 			int currentSuitLevel = GetCurrentSuitLevel(suidIdByBuffType);
-			// Without the set, the level bonus at LstBuffAdd[2] is dropped along with the suit
-			// bonus.
+			// Without the set, only the level bonus at LstBuffAdd[2] is added.
 			if (currentSuitLevel == 0)
 			{
-				return 1f;
+				return 1f + (float)TDLevelTable.GetData(levelIndex).LstBuffAdd[2] * 0.01f;
 			}
 			return 1f + ((currentSuitLevel == 0) ? 0f : ((float)TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f)) + (float)TDLevelTable.GetData(levelIndex).LstBuffAdd[2] * 0.01f;
 		}
@@ -818,11 +827,11 @@ namespace SydaTia.Game
 
 		public void AddRank()
 		{
-			// rank stays within 0..count-1 of TDRankTable. Unlike the other methods here it is not
-			// marked dirty.
+			// rank stays within 0..count-1 of TDRankTable.
 			if (rank < TDRankTable.count - 1)
 			{
 				rank++;
+				SetDataDirty();
 				TSingleton<EventSystem>.S.Send<EventID>(EventID.UpdateRank);
 			}
 		}

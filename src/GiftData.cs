@@ -31,6 +31,7 @@ namespace SydaTia.Game
 				TSingleton<EventSystem>.S.Send(EventID.UpdateGiftCount);
 
 				TMonoSingleton<Timer>.S.Cancel(m_IntTimer);
+				m_LeftTime = 0;
 			}
 		}
 

@@ -32,7 +32,8 @@ namespace SydaTia.Game
           public static void GetDicTdTeddyBySlotId()
           {
               // Keeps file order within each slot. This must have run after Parse before
-              // GetTdTeddyBySlotId or GetSlotCount is used.
+              // GetTdTeddyBySlotId or GetSlotCount is used; a later run groups the rows anew.
+              m_DicTdTeddyBySlotId.Clear();
               for (int i = 0; i < dataList.Count; i++)
               {
                   List<TDTeddy> copyList = new List<TDTeddy>();

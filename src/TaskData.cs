@@ -26,6 +26,11 @@ namespace SydaTia.Game
 				GetTargetGoalIds();
 				SetDataDirty();
 			}
+			if (currentTeddyIds == null)
+			{
+				currentTeddyIds = new List<int>();
+				SetDataDirty();
+			}
 		}
 
 		/// <summary>

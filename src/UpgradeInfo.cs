@@ -68,7 +68,7 @@ namespace SydaTia.Game
 			m_ItemLevel++;
 
 			if(!free)
-				PlayerInfoMgr.AddCrystal(-(int)m_Price);
+				PlayerInfoMgr.AddCrystal(-m_Price);
 
 			SetDataDirty();
 		}

@@ -10,7 +10,8 @@ namespace SydaTia.Game
 		private Dictionary<string, UpgradeHandler> m_UpgradeHandlerMap;
 
 		/// <summary>
-		/// Adds each saved item's handler under its table key; a repeated key throws.
+		/// Adds each saved item's handler under its table key; a repeated key throws. An item whose
+		/// id is no longer in the table is dropped from the list.
 		/// </summary>
 		public UpgradeInfoHelper(string belongKey, List<UpgradeInfo> infoList)
 		{
@@ -21,6 +22,12 @@ namespace SydaTia.Game
 			for (int i = 0, count = m_UpgradeInfoList.Count; i < count; i++)
 			{
 				m_UpgradeInfoList[i].Init(false);
+				if (m_UpgradeInfoList[i].GetData() == null)
+				{
+					m_UpgradeInfoList.RemoveAt(i--);
+					count--;
+					continue;
+				}
 				m_UpgradeHandlerMap.Add(m_UpgradeInfoList[i].GetData().key, m_UpgradeInfoList[i].GetHandler());
 			}
 		}

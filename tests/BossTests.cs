@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Qarth;
 using SydaTia.Game;
@@ -65,6 +66,24 @@ namespace SydaTia.Tests
 			s.Do("click GamingPanel/m_BtnSign");
 			s.Do("click SignPanel/m_BtnChallenge");
 			Assert.True(Host.Find("p_Boss_1").activeInHierarchy);
+		}
+
+		[Fact]
+		public void TheFirstStartDateStillReadsAfterTheDeviceLanguageChanges()
+		{
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			try
+			{
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+				Harness.Boot();
+				CultureInfo.CurrentCulture = new CultureInfo("ja-JP");
+				Reboot(() => { });
+				Assert.Equal(0, Data.GetPassDay());
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using Qarth;
 using SydaTia.Game;
 using SydaTia.Player;
@@ -119,13 +120,36 @@ namespace SydaTia.Tests
 		[Fact]
 		public void CoinsOnTheBoardAreKeptAcrossStarts()
 		{
-			Session s = Harness.Boot();
-			s.Do("click GamingPanel/m_BtnShoot");
-			s.Do("move Coin 3 2 -5");
-			s.Quit();
-			Harness.Boot(false);
-			Assert.Single(Data.LstCoinData);
-			Assert.Equal(new Vector3(3, 2, -5), Host.Find("Coin").transform.position);
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			try
+			{
+				// A device whose decimal separator is a comma.
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+				Session s = Harness.Boot();
+				s.Do("click GamingPanel/m_BtnShoot");
+				s.Do("move Coin 3.5 2 -5");
+				s.Quit();
+				Harness.Boot(false);
+				Assert.Single(Data.LstCoinData);
+				Assert.Equal(new Vector3(3.5f, 2, -5), Host.Find("Coin").transform.position);
+				CapsuleCoinData capsule = new CapsuleCoinData();
+				capsule.UpdatePos(new Vector3(1.5f, 0, 2), new Vector3(0, 90.5f, 0));
+				Assert.Equal(new Vector3(1.5f, 0, 2), Helper.String2Vector3(capsule.posVec));
+				Assert.Equal(new Vector3(0, 90.5f, 0), Helper.String2Vector3(capsule.rotVec));
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
+		}
+
+		[Fact]
+		public void GroupingTheTeddiesAgainStillFillsEachSlot()
+		{
+			Harness.Boot();
+			TDTeddyTable.GetDicTdTeddyBySlotId();
+			Data.teddyData.InitData();
+			Assert.Equal(TDTeddyTable.GetSlotCount(), Data.teddyData.lstTeddyItem.Count);
 		}
 
 		[Fact]

@@ -42,6 +42,7 @@ namespace SydaTia.Tests
 			gift.CheckRewardGift();
 			Assert.Equal(10, gift.giftCount);
 			Assert.True(gift.giftAvaliable);
+			Assert.True(gift.IsGiftAvailable());
 			gift.AddGiftCount(-11);
 			Assert.Equal(0, gift.giftCount);
 			Assert.False(gift.IsGiftAvailable());

@@ -60,6 +60,21 @@ namespace SydaTia.Tests
 		}
 
 		[Fact]
+		public void CoinRowPaysTheLevelsExtraCoinBuffWithoutTheSuit()
+		{
+			Harness.Boot();
+			Data.UpgradeLevel();
+			int coins = Data.LstCoinData.Count;
+			Wheel("0\tAddCoin\t20\t1\t\t0|0|0\tSydaTia.Game.AddCoinHandler\n");
+			for (int i = 0; i < 3; i++)
+			{
+				RollSlotMgr.S.SetResult(0);
+			}
+			// Level 1 adds 5 % coins: 20 become 21.
+			Assert.Equal(coins + 21, Data.LstCoinData.Count);
+		}
+
+		[Fact]
 		public void WheelReachesEveryRowButSkillsAtTheirCap()
 		{
 			Harness.Boot();

@@ -20,5 +20,23 @@ namespace SydaTia.Tests
 			Assert.Equal((200 - ammo).ToString(), Harness.Text("GamingPanel/m_TxtCoin"));
 			Assert.Equal("x" + ammo, Harness.Text("GamingPanel/m_TxtLevelCount"));
 		}
+
+		[Fact]
+		public void AnOlderSaveWithoutSkillOrTaskListsAndWithARemovedUpgradeLoads()
+		{
+			Harness.Boot();
+			GameData data = DataClassHandler<GameData>.data;
+			data.lstSkillData = null;
+			data.taskData.targetTeddyIds = null;
+			data.taskData.currentTeddyIds = null;
+			data.levelUpgrades.Insert(0, new UpgradeInfo { m_ItemID = 999 });
+			DataClassHandler<GameData>.Save();
+			var s = Harness.Boot(false);
+			Assert.Equal(LevelState.Loaded, LevelMgr.S.LevelState);
+			Assert.Equal(2, DataClassHandler<GameData>.data.GetSkillTimerByType(0).Data.count);
+			s.Do("click GamingPanel/m_BtnUpgrade");
+			s.Do("wait 1");
+			Assert.Equal("50", Harness.Text("LevelUpgradePanel/m_LstUpgradeButton[0]/m_TxtCost"));
+		}
 	}
 }
