@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Qarth;
 using SydaTia.Game;
@@ -94,6 +95,24 @@ namespace SydaTia.Tests
 			}
 			// Only the level's teddy bursts.
 			Assert.Equal(1, bombs);
+		}
+
+		[Fact]
+		public void TheFirstStartDateStillReadsAfterTheDeviceLanguageChanges()
+		{
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			try
+			{
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+				Harness.Boot();
+				CultureInfo.CurrentCulture = new CultureInfo("ja-JP");
+				Reboot(() => { });
+				Assert.Equal(0, Data.GetPassDay());
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]
