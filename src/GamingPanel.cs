@@ -519,9 +519,9 @@ namespace SydaTia.Game
                 else
                 {
                     int leftTime = DataClassHandler<GameData>.data.giftData.GetLeftTime();
-                    // For example, leftTime = 3725 gives 3725 % 3600 = 125, then 125 / 60 = 2 and
-                    // 125 % 60 = 5, shown as "02:05".
-                    int hour = (leftTime % 3600) / 60;
+                    // Whole minutes, hours included: leftTime = 3725 gives 3725 / 60 = 62 and
+                    // 3725 % 3600 % 60 = 5, shown as "62:05".
+                    int hour = leftTime / 60;
                     int minute = (leftTime % 3600) % 60;
                     m_TxtGiftTime.text = string.Format("{0:D2}:{1:D2}", hour, minute);
                 }
@@ -653,6 +653,7 @@ namespace SydaTia.Game
             switch (type)
             {
                 case GiftType.Double:
+                case GiftType.DoubleCystal:
                     m_BtnFlyGift.GetComponent<Image>().sprite = FindSprite("flyGift", true);
                     m_BtnFlyGift.transform.Find("bg").GetComponent<Image>().sprite = FindSprite("flyGiftBg", true);
                     m_BtnFlyGift.transform.Find("type").GetComponent<Image>().sprite = FindSprite("star01", true);

@@ -20,12 +20,11 @@ namespace SydaTia.Game
 		{
 			IBaseHandler handler = null;
 			m_DicHandler.TryGetValue(className, out handler);
-			// A null result from CreateHandler is added anyway, and the next call then throws on
-			// the duplicate key.
+			// A null result from CreateHandler is stored too, and the next call tries again.
 			if (handler == null)
 			{
 				handler = GameExtensions.CreateHandler<IBaseHandler>(className);
-				m_DicHandler.Add(className, handler);
+				m_DicHandler[className] = handler;
 			}
 			return handler;
 		}

@@ -56,5 +56,13 @@ namespace SydaTia.Game
                 m_Shiny.Play();
             }
         }
+
+        /// <summary>
+        /// The row goes with its panel, so it stops listening then.
+        /// </summary>
+        void OnDestroy()
+        {
+            TSingleton<EventSystem>.S.UnRegister(EventID.UpdateLevelExp, UpdateLevelExp);
+        }
     }
 }

@@ -83,6 +83,15 @@ namespace SydaTia.Game
             m_ImgCom.gameObject.SetActive(value>=1);
         }
 
+        /// <summary>
+        /// The row goes with its panel, so it stops listening then.
+        /// </summary>
+        void OnDestroy()
+        {
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnUpdateFinalTask, OnUpdateFinalTask);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnCystalAdd, OnUpdateFinalTask);
+        }
+
 
 
     }

@@ -19,9 +19,9 @@ namespace SydaTia.Game
             try
             {
                 m_NeedClose = pv[0].ToString().String2Bool();
-                if (pv.Length > 0)
+                if (pv.Length > 1)
                 {
-                    m_Params = pv[0].ToString();
+                    m_Params = pv[1].ToString();
                 }
             }
             catch (System.Exception e)
@@ -41,6 +41,7 @@ namespace SydaTia.Game
 
         protected override void OnFinish(bool forceClean)
         {
+            TSingleton<EventSystem>.S.UnRegister(EventID.AddWord, OnFinishStep);
         }
 
         private void OnFinishStep(int key, params object[] para)

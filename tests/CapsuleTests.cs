@@ -125,5 +125,19 @@ namespace SydaTia.Tests
 			session.Do("click FinalTaskPanel/m_BtnItem");
 			Assert.True(Host.Find("UIRoot/SuitPanel").activeInHierarchy);
 		}
+
+		[Fact]
+		public void ClosedFinalTaskRowsNoLongerFollowTheTasks()
+		{
+			Session session = Harness.Boot();
+			session.Do("click GamingPanel/m_BtnFTask");
+			UnityEngine.UI.Text[] percents = Host.Find("FinalTaskPanel/m_ParentGrid").GetComponentsInChildren<ProcessPrefab>()
+				.Select(row => row.transform.Find("m_TxtPercent").GetComponent<UnityEngine.UI.Text>()).ToArray();
+			session.Do("click FinalTaskPanel/m_BtnClose");
+			session.Do("wait 1");
+			Data.AddPropCount(0, 1);
+			// Row 1 counts the props.
+			Assert.Equal("0.00 %", percents[1].text);
+		}
 	}
 }

@@ -31,6 +31,18 @@ namespace SydaTia.Tests
 		}
 
 		[Fact]
+		public void AGiftWaitOfAnHourOrMoreShowsAllItsMinutes()
+		{
+			Harness.Boot();
+			GiftData gift = Data.giftData;
+			gift.AddGiftCount(-1);
+			// The clock was set back an hour, so the wait runs from a stamp an hour ahead.
+			gift.createTimestamp = (long.Parse(gift.createTimestamp) + 3600000).ToString();
+			gift.StartTimerCount();
+			Assert.Equal("61:59", Harness.Text("GamingPanel/m_TxtGiftTime"));
+		}
+
+		[Fact]
 		public void GiftCountRefillsOnANewDayOnlyAndNeverGoesBelowZero()
 		{
 			Harness.Boot();
@@ -119,6 +131,17 @@ namespace SydaTia.Tests
 			Assert.False(Host.Find("GamingPanel/m_BtnFlyGift").activeSelf);
 			s.Do("wait 2");
 			Assert.True(Host.Find("GamingPanel/m_BtnFlyGift").activeSelf);
+		}
+
+		[Fact]
+		public void ADoubleCrystalGiftAfterThePigShowsItsOwnImages()
+		{
+			var s = Harness.Boot();
+			Gaming.AddFlyGift(GiftType.GoldPig);
+			Gaming.AddFlyGift(GiftType.DoubleCystal);
+			s.Do("wait 21");
+			Assert.Equal("flyGift", Host.Find("GamingPanel/m_BtnFlyGift").GetComponent<UnityEngine.UI.Image>().sprite.name);
+			Assert.True(Host.Find("GamingPanel/m_BtnFlyGift/type").activeSelf);
 		}
 
 		[Fact]

@@ -7,6 +7,28 @@ namespace SydaTia.Tests
 {
 	public class StartTests
 	{
+		class GuideLine : ShowGuideLineCommand
+		{
+			public void Begin()
+			{
+				OnStart();
+			}
+		}
+
+		[Fact]
+		public void AGuideLineStepShowsItsWordAndEndsOnIt()
+		{
+			Harness.Boot();
+			var shown = new System.Collections.Generic.List<object[]>();
+			EventSystem.S.Register(EventID.ShowGuideLine, (key, para) => shown.Add(para));
+			GuideLine step = new GuideLine();
+			step.SetParam(new object[] { "true", "Shoot" });
+			step.Begin();
+			EventSystem.S.Send(EventID.AddWord, "Shoot");
+			Assert.Equal("Shoot", shown[0][1]);
+			Assert.Equal(false, shown[1][0]);
+		}
+
 		[Fact]
 		public void BootOpensThePanelsAndLoadsLevelZero()
 		{
