@@ -657,11 +657,6 @@ namespace SydaTia.Game
 		{
 			int suidIdByBuffType = TDSuitInfoTable.GetSuidIdByBuffType(BuffType.ExtraCoin);
 			int currentSuitLevel = GetCurrentSuitLevel(suidIdByBuffType);
-			// Without the set, only the level bonus at LstBuffAdd[2] is added.
-			if (currentSuitLevel == 0)
-			{
-				return 1f + (float)TDLevelTable.GetData(levelIndex).LstBuffAdd[2] * 0.01f;
-			}
 			return 1f + ((currentSuitLevel == 0) ? 0f : ((float)TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f)) + (float)TDLevelTable.GetData(levelIndex).LstBuffAdd[2] * 0.01f;
 		}
 

@@ -113,12 +113,8 @@ namespace SydaTia.Game
 			if (m_GlassRoot != null)
 			{
 				GameObject.Destroy(m_GlassRoot.gameObject);
-				m_GlassRoot = null;
 			}
-			if (m_GlassRoot == null)
-			{
-				m_GlassRoot = new GameObject("GlassRoot").transform;
-			}
+			m_GlassRoot = new GameObject("GlassRoot").transform;
 
 			// Levels past the end of the table reuse its last row.
 			TDNewTeddy newTeddyData = TDNewTeddyTable.GetData(level >= TDNewTeddyTable.count ? TDNewTeddyTable.count - 1 : level);
