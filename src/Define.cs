@@ -51,13 +51,11 @@ namespace SydaTia.Game
 		public const int GIFT_REWARD = 100;
 		public const int TASK_REWARD = 300;
 		/// <summary>
-		/// Seconds between token refills: 14400 s is 4 hours; GameData.UpdateRecoverTime repeats
-		/// this value as a literal.
+		/// Seconds between token refills: 14400 s is 4 hours.
 		/// </summary>
 		public const int RECOVER_TIME = 14400;
 		/// <summary>
-		/// The token count that refills top up to; InitWithEmptyData and UpdateRecoverTime write
-		/// 200 as a literal rather than using this.
+		/// The token count that refills top up to, and that a fresh profile starts with.
 		/// </summary>
 		public const int DEFAULT_COIN = 200;
 		public const string ADPLACE_OFFER_WALL = "OfferWall";

@@ -123,19 +123,19 @@ namespace SydaTia.Game
             SetCheckDoubleCystalState(false);
 
             //刷新倍率时间
-            TSingleton<EventSystem>.S.Send<EventID>(EventID.UpdateDoubleTime, 90);
+            TSingleton<EventSystem>.S.Send<EventID>(EventID.UpdateDoubleTime, Define.DOUBLE_TIME);
             // Ticks each real second, 90 times, telling listeners the seconds left; on the 90th
             // tick double crystal ends and shot counting resumes.
             TMonoSingleton<Timer>.S.Post2Really(
                 (count =>
                 {
-                    if (count >= 90)
+                    if (count >= Define.DOUBLE_TIME)
                     {
                         m_IsDoubleCystal = false;
                         SetCheckDoubleCystalState(true);
                     }
-                    TSingleton<EventSystem>.S.Send<EventID>(EventID.UpdateDoubleTime, 90 - count);
-                }), 1f, 90);
+                    TSingleton<EventSystem>.S.Send<EventID>(EventID.UpdateDoubleTime, Define.DOUBLE_TIME - count);
+                }), 1f, Define.DOUBLE_TIME);
         }
     }
 }

@@ -24,7 +24,7 @@ namespace SydaTia.Game
 			if (passDay > this.passDay)
 			{
 				this.passDay = passDay;
-				giftCount = 10;
+				giftCount = Define.MAX_GIFT_COUNT;
 				giftAvaliable = true;
 				SetDataDirty();
 
@@ -53,7 +53,7 @@ namespace SydaTia.Game
 			if (giftCount > 0)
 			{
 				long passSec = GameExtensions.GetSecFromTimestamps(createTimestamp);
-				m_LeftTime = 120 - (int)passSec;
+				m_LeftTime = Define.GIFTCUT_TIME - (int)passSec;
 				m_IntTimer = TMonoSingleton<Timer>.S.Post2Scale(CutDownTime, 1, -1);
 				// Ticks once right away so the display updates without waiting a second; 120
 				// seconds left shows as 119.
@@ -79,12 +79,12 @@ namespace SydaTia.Game
 		public void StartTimerCount()
 		{
 			// Skips when no timestamp exists, the gifts are full at 10, or none are left.
-			if (string.IsNullOrEmpty(createTimestamp) || giftCount == 10 || giftCount <= 0)
+			if (string.IsNullOrEmpty(createTimestamp) || giftCount == Define.MAX_GIFT_COUNT || giftCount <= 0)
 				return;
 
 			long passSec = GameExtensions.GetSecFromTimestamps(createTimestamp);
 			// Example: 45 seconds since the timestamp leaves 75 seconds to wait.
-			m_LeftTime = 120 - (int)passSec;
+			m_LeftTime = Define.GIFTCUT_TIME - (int)passSec;
 
 			TMonoSingleton<Timer>.S.Cancel(m_IntTimer);
 			if (m_LeftTime <= 0)

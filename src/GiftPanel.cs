@@ -32,7 +32,7 @@ namespace SydaTia.Game
 
             // The shown amount uses the same formula as the grant: 100 times the buff rate,
             // rounded up. A rate of 1.25 gives 125.
-            m_TxtCoinDes.text = string.Format("x {0}", Mathf.CeilToInt(100 * DataClassHandler<GameData>.data.BuffMoreCoinGift()));
+            m_TxtCoinDes.text = string.Format("x {0}", Mathf.CeilToInt(Define.GIFT_REWARD * DataClassHandler<GameData>.data.BuffMoreCoinGift()));
         }
 
         void ClickAd()
@@ -56,7 +56,7 @@ namespace SydaTia.Game
                 // The gift count and tokens change only after the ad succeeds. Closing the panel
                 // grants nothing.
                 DataClassHandler<GameData>.data.giftData.AddGiftCount(-1);
-                PlayerInfoMgr.AddTokens(Mathf.CeilToInt(100 * DataClassHandler<GameData>.data.BuffMoreCoinGift()));
+                PlayerInfoMgr.AddTokens(Mathf.CeilToInt(Define.GIFT_REWARD * DataClassHandler<GameData>.data.BuffMoreCoinGift()));
                 OnAnimClose();
             }
         }

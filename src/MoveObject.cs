@@ -187,7 +187,7 @@ namespace SydaTia.Game
         /// </summary>
         public void Awake()
         {
-            m_HitCount = 3;
+            m_HitCount = Define.GLASS_HIT_COUNT;
             m_LocalPos = transform.localPosition;
             m_LocalRotation = transform.localRotation;
             m_LocalScale = transform.localScale;

@@ -88,7 +88,7 @@ namespace SydaTia.Game
 
             // Amounts shown are fixed. The label reads x300, the claim button +300, and the ad
             // button +900, which matches the rate of 3 used after the ad.
-            float _amount = 300;
+            float _amount = Define.TASK_REWARD;
             m_TxtReward.text = string.Format("x{0}", _amount);
             m_TxtRewardBtn.text = string.Format("+{0}", _amount);
             m_TxtAdRewardBtn.text = string.Format("+{0}", _amount * 3);
