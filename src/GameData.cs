@@ -126,7 +126,7 @@ namespace SydaTia.Game
 			Qarth.Log.w("InitWithEmptyData");
 			lastPlayTimeString = GameExtensions.GetTimeStamp();
 			cashCount = 0.0;
-			tokenCount = 200;
+			tokenCount = Define.DEFAULT_COIN;
 			crystalFragmentCount = "0";
 			guideCount = 0;
 			interCount = 0;
@@ -286,12 +286,12 @@ namespace SydaTia.Game
 
 		public int GetCapCoinTotalCount()
 		{
-			int num = 0;
+			int total = 0;
 			for (int i = 0; i < lstCapCoinData.Count; i++)
 			{
-				num += lstCapCoinData[i].count;
+				total += lstCapCoinData[i].count;
 			}
-			return num;
+			return total;
 		}
 
 		public int GetCapCoinUseTimes(int capCoinId)
@@ -347,13 +347,13 @@ namespace SydaTia.Game
 			{
 				return 0;
 			}
-			List<int> list = new List<int>();
+			List<int> propCounts = new List<int>();
 			for (int i = 0; i < TDSuitInfoTable.Prop2IntList(suitId).Count; i++)
 			{
-				list.Add(GetPropCount(TDSuitInfoTable.Prop2IntList(suitId)[i]));
+				propCounts.Add(GetPropCount(TDSuitInfoTable.Prop2IntList(suitId)[i]));
 			}
-			list.Sort();
-			return list[0];
+			propCounts.Sort();
+			return propCounts[0];
 		}
 
 		/// <summary>
@@ -362,10 +362,10 @@ namespace SydaTia.Game
 		/// </summary>
 		public bool CheckSuitCanCompose(int suitId)
 		{
-			int num = 0;
+			int ownedCount = 0;
 			for (int i = 0; i < TDSuitInfoTable.Prop2IntList(suitId).Count; i++)
 			{
-				if (GetPropCount(TDSuitInfoTable.Prop2IntList(suitId)[i]) > 0 && ++num == TDSuitInfoTable.Prop2IntList(suitId).Count)
+				if (GetPropCount(TDSuitInfoTable.Prop2IntList(suitId)[i]) > 0 && ++ownedCount == TDSuitInfoTable.Prop2IntList(suitId).Count)
 				{
 					return true;
 				}
@@ -558,18 +558,18 @@ namespace SydaTia.Game
 		/// </summary>
 		public int GetPassDay()
 		{
-			DateTime dateTime;
-			if (!DateTime.TryParse(fistStartTimeString, CultureInfo.InvariantCulture, DateTimeStyles.None, out dateTime))
+			DateTime firstStart;
+			if (!DateTime.TryParse(fistStartTimeString, CultureInfo.InvariantCulture, DateTimeStyles.None, out firstStart))
 			{
-				dateTime = DateTime.Parse(fistStartTimeString);
+				firstStart = DateTime.Parse(fistStartTimeString);
 			}
 			DateTime now = DateTime.Now;
-			int num = now.DayOfYear - dateTime.DayOfYear;
-			if (now.Year != dateTime.Year)
+			int passDay = now.DayOfYear - firstStart.DayOfYear;
+			if (now.Year != firstStart.Year)
 			{
-				num += (new DateTime(now.Year, 1, 1) - new DateTime(dateTime.Year, 1, 1)).Days;
+				passDay += (new DateTime(now.Year, 1, 1) - new DateTime(firstStart.Year, 1, 1)).Days;
 			}
-			return num;
+			return passDay;
 		}
 
 		public void AddCoin(CoinData coinData)
@@ -618,21 +618,21 @@ namespace SydaTia.Game
 		{
 			int suidIdByBuffType = TDSuitInfoTable.GetSuidIdByBuffType(BuffType.ExtraDmg);
 			int currentSuitLevel = GetCurrentSuitLevel(suidIdByBuffType);
-			return 1f + ((currentSuitLevel == 0) ? 0f : ((float)TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f)) + (float)TDLevelTable.GetData(levelIndex).LstBuffAdd[0] * 0.01f;
+			return 1f + ((currentSuitLevel == 0) ? 0f : (TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f)) + TDLevelTable.GetData(levelIndex).LstBuffAdd[0] * 0.01f;
 		}
 
 		public float BuffCritRate()
 		{
 			int suidIdByBuffType = TDSuitInfoTable.GetSuidIdByBuffType(BuffType.Crit);
 			int currentSuitLevel = GetCurrentSuitLevel(suidIdByBuffType);
-			return ((currentSuitLevel == 0) ? 0f : ((float)TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f)) + (float)TDLevelTable.GetData(levelIndex).LstBuffAdd[1] * 0.01f;
+			return ((currentSuitLevel == 0) ? 0f : (TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f)) + TDLevelTable.GetData(levelIndex).LstBuffAdd[1] * 0.01f;
 		}
 
 		public float BuffExtraCrystal()
 		{
 			int suidIdByBuffType = TDSuitInfoTable.GetSuidIdByBuffType(BuffType.ExtraCys);
 			int currentSuitLevel = GetCurrentSuitLevel(suidIdByBuffType);
-			return 1f + ((currentSuitLevel == 0) ? 0f : ((float)TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f)) + (float)TDLevelTable.GetData(levelIndex).LstBuffAdd[3] * 0.01f;
+			return 1f + ((currentSuitLevel == 0) ? 0f : (TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f)) + TDLevelTable.GetData(levelIndex).LstBuffAdd[3] * 0.01f;
 		}
 
 		/// <summary>
@@ -643,21 +643,21 @@ namespace SydaTia.Game
 		{
 			int suidIdByBuffType = TDSuitInfoTable.GetSuidIdByBuffType(BuffType.SkillCd);
 			int currentSuitLevel = GetCurrentSuitLevel(suidIdByBuffType);
-			return 1f - ((currentSuitLevel == 0) ? 0f : ((float)TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f)) - (float)TDLevelTable.GetData(levelIndex).LstBuffAdd[4] * 0.01f;
+			return 1f - ((currentSuitLevel == 0) ? 0f : (TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f)) - TDLevelTable.GetData(levelIndex).LstBuffAdd[4] * 0.01f;
 		}
 
 		public float BuffShopDiscount()
 		{
 			int suidIdByBuffType = TDSuitInfoTable.GetSuidIdByBuffType(BuffType.ShopDiscount);
 			int currentSuitLevel = GetCurrentSuitLevel(suidIdByBuffType);
-			return 1f - ((currentSuitLevel == 0) ? 0f : ((float)TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f)) - (float)TDLevelTable.GetData(levelIndex).LstBuffAdd[5] * 0.01f;
+			return 1f - ((currentSuitLevel == 0) ? 0f : (TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f)) - TDLevelTable.GetData(levelIndex).LstBuffAdd[5] * 0.01f;
 		}
 
 		public float BuffMoreCoinSlot()
 		{
 			int suidIdByBuffType = TDSuitInfoTable.GetSuidIdByBuffType(BuffType.ExtraCoin);
 			int currentSuitLevel = GetCurrentSuitLevel(suidIdByBuffType);
-			return 1f + ((currentSuitLevel == 0) ? 0f : ((float)TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f)) + (float)TDLevelTable.GetData(levelIndex).LstBuffAdd[2] * 0.01f;
+			return 1f + ((currentSuitLevel == 0) ? 0f : (TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f)) + TDLevelTable.GetData(levelIndex).LstBuffAdd[2] * 0.01f;
 		}
 
 		public float BuffMoreCoinGift()
@@ -668,7 +668,7 @@ namespace SydaTia.Game
 			{
 				return 1f;
 			}
-			return 1f + (float)TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f;
+			return 1f + TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f;
 		}
 
 		public float BuffRarePropRate()
@@ -679,7 +679,7 @@ namespace SydaTia.Game
 			{
 				return 1f;
 			}
-			return 1f + (float)TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f;
+			return 1f + TDSuitInfoTable.Buff2IntList(suidIdByBuffType)[currentSuitLevel - 1] * 0.01f;
 		}
 
 		public void AddGuideCount()
@@ -713,17 +713,17 @@ namespace SydaTia.Game
 		{
 			// Seconds left in the 4-hour period; 0 or less tops tokens back up to 200 and starts a
 			// new period.
-			long secFromTimestamps = 14400 - GameExtensions.GetSecFromTimestamps(recoverTime);
-			if (secFromTimestamps <= 0)
+			long leftSeconds = Define.RECOVER_TIME - GameExtensions.GetSecFromTimestamps(recoverTime);
+			if (leftSeconds <= 0)
 			{
-				PlayerInfoMgr.AddTokens(Mathf.Clamp(200 - PlayerInfoMgr.playerTokens, 0, 200));
+				PlayerInfoMgr.AddTokens(Mathf.Clamp(Define.DEFAULT_COIN - PlayerInfoMgr.playerTokens, 0, Define.DEFAULT_COIN));
 				// The old repeating timer is cancelled first so that CheckRecoverTime does not end
 				// up with two tickers.
 				TMonoSingleton<Timer>.S.Cancel(m_IntRecoverTimer);
 				recoverTime = GameExtensions.GetTimeStamp();
 				CheckRecoverTime();
 			}
-			TSingleton<EventSystem>.S.Send<EventID>(EventID.UpdateRecoverTimer, secFromTimestamps);
+			TSingleton<EventSystem>.S.Send<EventID>(EventID.UpdateRecoverTimer, leftSeconds);
 		}
 
 		public void AddExp(int exp)

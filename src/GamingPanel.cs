@@ -173,8 +173,7 @@ namespace SydaTia.Game
             {
                 UIMgr.S.OpenTopPanel(UIID.HelpPanel);
             });
-            bool isAfOrginc = GameExtensions.IsAfNonOrganic();
-            if (isAfOrginc)
+            if (GameExtensions.IsAfNonOrganic())
             {
                 for (int i = 0; i < 4; i++)
                 {
@@ -307,7 +306,7 @@ namespace SydaTia.Game
             int time = int.Parse(para[0].ToString());
             // The double-time element is shown at 90 or more and hidden at 0 or less. Between
             // those values its visibility is left as it was, and only the label text changes.
-            if (time >= 90)
+            if (time >= Define.DOUBLE_TIME)
             {
                 ShowSubElements("Gamingpanel_TimeDouble");
             }
@@ -434,7 +433,7 @@ namespace SydaTia.Game
 
             // The coin bar is full at 200 tokens. For example, 50 tokens gives 0.25, and anything
             // above 200 is clamped to 1.
-            float process = (float)PlayerInfoMgr.playerTokens / (float)200;
+            float process = (float)PlayerInfoMgr.playerTokens / Define.DEFAULT_COIN;
             process = Mathf.Clamp(process, 0, 1);
             m_ImgCoinProcess.DOKill();
             m_ImgCoinProcess.DOFillAmount(process, 0.1f);
@@ -442,8 +441,8 @@ namespace SydaTia.Game
             // Only events that carry an amount animate. The initial refresh passes none.
             if (para.Length > 0)
             {
-                int num = int.Parse(para[0].ToString());
-                ValueChangeAnim(num, m_ImgAddCoin.gameObject, m_TxtAddCoin.gameObject);
+                int amount = int.Parse(para[0].ToString());
+                ValueChangeAnim(amount, m_ImgAddCoin.gameObject, m_TxtAddCoin.gameObject);
             }
         }
 
@@ -453,8 +452,8 @@ namespace SydaTia.Game
 
             if (para.Length > 0)
             {
-                long num = long.Parse(para[0].ToString());
-                ValueChangeAnim(num, m_ImgAddCystal.gameObject, m_TxtAddCystal.gameObject);
+                long amount = long.Parse(para[0].ToString());
+                ValueChangeAnim(amount, m_ImgAddCystal.gameObject, m_TxtAddCystal.gameObject);
             }
 
             // Crystal changes also redraw the final task progress bar.
@@ -521,9 +520,9 @@ namespace SydaTia.Game
                     int leftTime = DataClassHandler<GameData>.data.giftData.GetLeftTime();
                     // Whole minutes, hours included: leftTime = 3725 gives 3725 / 60 = 62 and
                     // 3725 % 3600 % 60 = 5, shown as "62:05".
-                    int hour = leftTime / 60;
-                    int minute = (leftTime % 3600) % 60;
-                    m_TxtGiftTime.text = string.Format("{0:D2}:{1:D2}", hour, minute);
+                    int minutes = leftTime / 60;
+                    int seconds = (leftTime % 3600) % 60;
+                    m_TxtGiftTime.text = string.Format("{0:D2}:{1:D2}", minutes, seconds);
                 }
             }          
         }
