@@ -34,13 +34,13 @@ namespace SydaTia.Game
 		}
 
 		// 弹动动画
-		public static Sequence PlayJellyEffect(Transform transform, float s, float dur, int loop = -1)
+		public static Sequence PlayJellyEffect(Transform transform, float factor, float dur, int loop = -1)
 		{
-			// Each leg lasts a fixed 0.1 seconds. s multiplies the starting scale, so s = 1.2 on
+			// Each leg lasts a fixed 0.1 seconds. factor multiplies the starting scale, so factor = 1.2 on
 			// scale 1 peaks at 1.2 and settles back to 1.
 			var scale = transform.localScale;
 			Sequence sequence = DOTween.Sequence()
-			                           .Append(transform.DOScale(scale * s, 0.1f))
+			                           .Append(transform.DOScale(scale * factor, 0.1f))
 			                           .Append(transform.DOScale(scale, 0.1f))
 			                           .SetEase(Ease.InOutBounce)
 			                           .SetLoops(loop);
@@ -111,7 +111,6 @@ namespace SydaTia.Game
 			// Kills tweens already targeting this transform, so an earlier move cannot fight this
 			// one.
 			transform.DOKill();
-			var pos = transform.localPosition;
 			Sequence sequence = DOTween.Sequence()
 			                           .Append(transform.DOLocalMoveY(endPos, duration))
 			                           .SetEase(Ease.Linear)

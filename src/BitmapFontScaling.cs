@@ -50,7 +50,7 @@ public class BitmapFontScaling : MonoBehaviour
         else
         {
             // For example, font size 48 with a line height of 32 gives a scale of 1.5.
-            scale = (float)textSize / (float)bitmapFontOriginScale;
+            scale = (float)textSize / bitmapFontOriginScale;
         }
 
         transform.localScale = new Vector3(scale, scale, scale);

@@ -104,8 +104,7 @@ namespace SydaTia.Game
             if (other.gameObject.CompareTag("Teddy") && m_IsDamage)
             {
                 // A Teddy collision is assumed to report at least one contact point.
-                var temp = other.contacts[0];
-                Vector3 side = temp.point;
+                Vector3 side = other.contacts[0].point;
 
                 TMonoSingleton<EffectControl>.S.PlayHitEffect(side, "SparkHit");
                 TMonoSingleton<AudioMgr>.S.PlaySound(GameSound.Hit);

@@ -48,8 +48,7 @@ namespace SydaTia.Game
             {
                 // Passing true allows a non-public parameterless constructor; a type that is not a
                 // ButtonUpdater gives null rather than an exception.
-                object obj = System.Activator.CreateInstance(classType, true);
-                return obj as ButtonUpdater;
+                return System.Activator.CreateInstance(classType, true) as ButtonUpdater;
             }
             catch (System.Exception e)
             {

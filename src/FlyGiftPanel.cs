@@ -59,11 +59,11 @@ namespace SydaTia.Game
             switch (m_GiftId)
             {
                 case 0:
-                    m_ImgWing.sprite = FindSprite("flyGift") as Sprite;
+                    m_ImgWing.sprite = FindSprite("flyGift");
 
-                    m_ImgBg.sprite= FindSprite("flyGiftBg") as Sprite;
+                    m_ImgBg.sprite= FindSprite("flyGiftBg");
 
-                    m_ImgType.sprite = FindSprite("star01") as Sprite;
+                    m_ImgType.sprite = FindSprite("star01");
 
                     m_ImgType.gameObject.SetActive(true);
 
@@ -73,10 +73,10 @@ namespace SydaTia.Game
 
                     break;
                 case 1:
-                    m_ImgWing.sprite = FindSprite("pigWing") as Sprite;
+                    m_ImgWing.sprite = FindSprite("pigWing");
 
                     // Case 1 hides the type icon, so its sprite is left as it was.
-                    m_ImgBg.GetComponent<Image>().sprite = FindSprite("pigIcon") as Sprite;
+                    m_ImgBg.GetComponent<Image>().sprite = FindSprite("pigIcon");
 
                     m_ImgType.gameObject.SetActive(false);
 
@@ -87,11 +87,11 @@ namespace SydaTia.Game
 
                 case 2:
 
-                    m_ImgWing.sprite = FindSprite("flyGift") as Sprite;
+                    m_ImgWing.sprite = FindSprite("flyGift");
 
-                    m_ImgBg.sprite = FindSprite("flyGiftBg") as Sprite;
+                    m_ImgBg.sprite = FindSprite("flyGiftBg");
 
-                    m_ImgType.sprite = FindSprite("star01") as Sprite;
+                    m_ImgType.sprite = FindSprite("star01");
 
                     m_ImgType.gameObject.SetActive(true);
 

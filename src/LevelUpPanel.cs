@@ -83,7 +83,7 @@ namespace SydaTia.Game
             {
                 // Progress is the current exp over the next level's required exp, clamped to 0..1.
                 // For example, 150 of 200 gives 0.75. The button is enabled only at 1.
-                float process =  ((float)DataClassHandler<GameData>.data.levelExp / (float)TDLevelTable.GetData((level + 1)).exp);
+                float process =  ((float)DataClassHandler<GameData>.data.levelExp / TDLevelTable.GetData((level + 1)).exp);
                 process = Mathf.Clamp(process, 0, 1);
                 m_BtnLevelUp.interactable = process >= 1;
 

@@ -32,7 +32,7 @@ namespace SydaTia.Game
         {
             m_TdTask = tdTask;
 
-            m_ImgProcess.sprite = panel.FindSprite(tdTask.iconName) as Sprite;
+            m_ImgProcess.sprite = panel.FindSprite(tdTask.iconName);
 
             m_TxtDes.text = TDLanguageTable.Get(tdTask.title);
 
@@ -46,7 +46,7 @@ namespace SydaTia.Game
 
         void OnUpdateFinalTask(int key, params object[] para)
         {
-            FinalTaskType type = ((string)m_TdTask.type).GetStringEnum<FinalTaskType>();
+            FinalTaskType type = m_TdTask.type.GetStringEnum<FinalTaskType>();
 
             float value = 0f;
             switch (type)

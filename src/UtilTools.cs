@@ -14,20 +14,20 @@ namespace SydaTia.Game
         public static int[] GetRandomArray(int Number, int minNum, int maxNum)
         {
             int j;
-            int[] b = new int[Number];
+            int[] result = new int[Number];
             for (int i = 0; i < Number; i++)
             {
                 int temp = RandomHelper.Range(minNum, maxNum);
                 for (j = 0; j < i; j++)
                 {
-                    if (b[j] == temp)
+                    if (result[j] == temp)
                     {
                         break;
                     }
                 }
                 if (j == i)
                 {
-                    b[i] = temp;
+                    result[i] = temp;
                 }
                 else
                 {
@@ -35,7 +35,7 @@ namespace SydaTia.Game
                     i--;
                 }
             }
-            return b;
+            return result;
         }
 
         /// <summary>
@@ -54,14 +54,14 @@ namespace SydaTia.Game
 				return null;
 			}
 
-            List<int> a = new List<int>();
+            List<int> result = new List<int>();
             for (int i = 0; i < sum; i++)
             {
-                int c = RandomHelper.Range(0, tempLst.Count);
-                a.Add(tempLst[c]);
-                tempLst.RemoveAt(c);
+                int index = RandomHelper.Range(0, tempLst.Count);
+                result.Add(tempLst[index]);
+                tempLst.RemoveAt(index);
             }
-            return a;
+            return result;
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace SydaTia.Game
         public static List<int> GetDisturbArray(List<int> lst)
         {
             List<int> tempLst = new List<int>();
-            List<int> a = new List<int>();
+            List<int> result = new List<int>();
             lst.ForEach(i =>
             {
                 tempLst.Add(i);
@@ -79,25 +79,24 @@ namespace SydaTia.Game
 
             for (int i = tempLst.Count - 1; i >= 0; i--)
             {
-                int c = RandomHelper.Range(0, tempLst.Count);
-                a.Add(tempLst[c]);
-                tempLst.RemoveAt(c);
+                int index = RandomHelper.Range(0, tempLst.Count);
+                result.Add(tempLst[index]);
+                tempLst.RemoveAt(index);
             }
-            return a;
+            return result;
         }
         public static string[] GetArrStringSplit(string str)
         {
-            string[] arr = str.Split(new char[1] { '|'});
-            return arr;
+            return str.Split(new char[1] { '|'});
         }
 
         public static string GetYesterdayMonthStrDay()
         {
             string date = string.Empty;
-            var today = System.DateTime.Now.AddDays(-1);
-            date = today.ToString("MMMM");
+            var yesterday = System.DateTime.Now.AddDays(-1);
+            date = yesterday.ToString("MMMM");
             // The month name follows the current culture, and the suffix is always "th".
-            return $"{date} {today.Day}th";
+            return $"{date} {yesterday.Day}th";
         }
     }
 }
