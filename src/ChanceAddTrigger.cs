@@ -20,8 +20,8 @@ namespace SydaTia.Game
         public void SetParam(object[] param){
         }
 
-        public void Start(Action<bool,ITrigger> l){
-            m_Listener = l;
+        public void Start(Action<bool,ITrigger> listener){
+            m_Listener = listener;
             TSingleton<EventSystem>.S.Register(EventID.WheelChanceChanged, OnEventListerner);
         }
 

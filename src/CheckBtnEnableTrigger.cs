@@ -21,9 +21,9 @@ namespace SydaTia.Game
         {
         }
 
-        public void Start(Action<bool,ITrigger> l)
+        public void Start(Action<bool,ITrigger> listener)
         {
-            m_Listener = l;
+            m_Listener = listener;
             // Readiness is reset on every Start, so an earlier unlock doesn't count.
             m_IsBtnEnable = false;
             TSingleton<EventSystem>.S.Register(EventID.UnLockPicBtn, OnTriggerStart);

@@ -33,66 +33,66 @@ namespace SydaTia.Game
         /// </summary>
         void Init()
         {
-            UnityEngine.GameObject prefabSplash = m_Loader.LoadSync("CFX2_Big_Splash") as UnityEngine.GameObject;
-            GameObjectPoolMgr.S.AddPool("splash", prefabSplash, 6, 1);
+            UnityEngine.GameObject prefab = m_Loader.LoadSync("CFX2_Big_Splash") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("splash", prefab, 6, 1);
 
             //初始化命中特效
-            prefabSplash = m_Loader.LoadSync("SparkHit") as UnityEngine.GameObject;
-            GameObjectPoolMgr.S.AddPool("SparkHit", prefabSplash, 10, 2);
+            prefab = m_Loader.LoadSync("SparkHit") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("SparkHit", prefab, 10, 2);
 
             //初始化爆炸特效
-            prefabSplash = m_Loader.LoadSync("DieBomb") as UnityEngine.GameObject;
-            GameObjectPoolMgr.S.AddPool("DieBomb", prefabSplash, 6, 1);
+            prefab = m_Loader.LoadSync("DieBomb") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("DieBomb", prefab, 6, 1);
 
-            prefabSplash = m_Loader.LoadSync("eff_Smoke") as UnityEngine.GameObject;
-            GameObjectPoolMgr.S.AddPool("eff_Smoke", prefabSplash, 6, 1);
+            prefab = m_Loader.LoadSync("eff_Smoke") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("eff_Smoke", prefab, 6, 1);
 
-            prefabSplash = m_Loader.LoadSync("Eff_Spla") as UnityEngine.GameObject;
-            GameObjectPoolMgr.S.AddPool("Eff_Spla", prefabSplash, -1, 10);
+            prefab = m_Loader.LoadSync("Eff_Spla") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("Eff_Spla", prefab, -1, 10);
 
-            prefabSplash = m_Loader.LoadSync("Eff_BigSpla") as UnityEngine.GameObject;
-            GameObjectPoolMgr.S.AddPool("Eff_BigSpla", prefabSplash, 5, 3);
+            prefab = m_Loader.LoadSync("Eff_BigSpla") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("Eff_BigSpla", prefab, 5, 3);
             
-            prefabSplash = m_Loader.LoadSync("GlowOrbYellow2") as UnityEngine.GameObject;
-            GameObjectPoolMgr.S.AddPool("GlowOrbYellow2", prefabSplash, 5, 3);
+            prefab = m_Loader.LoadSync("GlowOrbYellow2") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("GlowOrbYellow2", prefab, 5, 3);
             
             //初始化烟花
-            prefabSplash = m_Loader.LoadSync("eff_firework") as UnityEngine.GameObject;
-            GameObjectPoolMgr.S.AddPool("eff_firework", prefabSplash, 5, 3);
+            prefab = m_Loader.LoadSync("eff_firework") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("eff_firework", prefab, 5, 3);
 
-            prefabSplash = m_Loader.LoadSync("eff_firework_big") as UnityEngine.GameObject;
-            GameObjectPoolMgr.S.AddPool("eff_firework_big", prefabSplash, 5, 3);
+            prefab = m_Loader.LoadSync("eff_firework_big") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("eff_firework_big", prefab, 5, 3);
             
             //Great！
-            prefabSplash = m_Loader.LoadSync("Effect_Great") as UnityEngine.GameObject;
-            GameObjectPoolMgr.S.AddPool("Effect_Great", prefabSplash, 10, 3);
+            prefab = m_Loader.LoadSync("Effect_Great") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("Effect_Great", prefab, 10, 3);
             
-            prefabSplash = m_Loader.LoadSync("PowerTrail") as UnityEngine.GameObject;
-            GameObjectPoolMgr.S.AddPool("PowerTrail", prefabSplash, 100, 50);
+            prefab = m_Loader.LoadSync("PowerTrail") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("PowerTrail", prefab, 100, 50);
             
             //金币猪
-            prefabSplash = m_Loader.LoadSync("Effect_GoldPig") as UnityEngine.GameObject;
-            GameObjectPoolMgr.S.AddPool("Effect_GoldPig", prefabSplash, 100, 50);
+            prefab = m_Loader.LoadSync("Effect_GoldPig") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("Effect_GoldPig", prefab, 100, 50);
             
             //打击反馈
-            prefabSplash = m_Loader.LoadSync("Eff_Hit1") as UnityEngine.GameObject;
-            GameObjectPoolMgr.S.AddPool("Eff_Hit1", prefabSplash, 100, 50);
+            prefab = m_Loader.LoadSync("Eff_Hit1") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("Eff_Hit1", prefab, 100, 50);
             
             //玻璃破碎
-            prefabSplash = m_Loader.LoadSync("Eff_Glass_Break") as UnityEngine.GameObject;
-            GameObjectPoolMgr.S.AddPool("Eff_Glass_Break", prefabSplash, 100, 50);
+            prefab = m_Loader.LoadSync("Eff_Glass_Break") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("Eff_Glass_Break", prefab, 100, 50);
             
             //初始化缩放金币特效
-            prefabSplash = m_Loader.LoadSync("Effect_ScaleWithGold") as UnityEngine.GameObject;
-            GameObjectPoolMgr.S.AddPool("Effect_ScaleWithGold", prefabSplash, 100, 10);
+            prefab = m_Loader.LoadSync("Effect_ScaleWithGold") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("Effect_ScaleWithGold", prefab, 100, 10);
 
-            prefabSplash = m_Loader.LoadSync("Eff_DiamondBigGet") as UnityEngine.GameObject;
-            GameObjectPoolMgr.S.AddPool("Eff_DiamondBigGet", prefabSplash, 5, 3);
+            prefab = m_Loader.LoadSync("Eff_DiamondBigGet") as UnityEngine.GameObject;
+            GameObjectPoolMgr.S.AddPool("Eff_DiamondBigGet", prefab, 5, 3);
         }
 
-        private void PlayParticleSystem(UnityEngine.GameObject p, UnityEngine.Vector3 position)
+        private void PlayParticleSystem(UnityEngine.GameObject effect, UnityEngine.Vector3 position)
         {
-            var ps = p.GetComponent<UnityEngine.ParticleSystem>();
+            var ps = effect.GetComponent<UnityEngine.ParticleSystem>();
             // Clear removes particles left from the previous use of the pooled object before it
             // plays at the new spot.
             ps.Clear();
@@ -117,19 +117,19 @@ namespace SydaTia.Game
                 }
                 else
                 {
-                    float e = 0f;
+                    float length = 0f;
                     if (ps.emission.rateOverDistanceMultiplier <= 0f)
                     {
-                        e = ps.main.startDelayMultiplier + ps.main.startLifetimeMultiplier;
+                        length = ps.main.startDelayMultiplier + ps.main.startLifetimeMultiplier;
                     }
                     else
                     {
-                        e = ps.main.startDelayMultiplier + Mathf.Max(ps.main.duration, ps.main.startLifetimeMultiplier);
+                        length = ps.main.startDelayMultiplier + Mathf.Max(ps.main.duration, ps.main.startLifetimeMultiplier);
                     }
 
-                    if (e > interval)
+                    if (length > interval)
                     {
-                        interval = e;
+                        interval = length;
                     }
                 }
             }

@@ -31,8 +31,8 @@ namespace SydaTia.Game
 		{
 			  for (int i = 0; i < TDFinalTaskTable.count; i++)
 			  {
-				  var obj = Instantiate(m_Prefab.gameObject, m_ParentGrid);
-				  obj.GetComponent<ProcessPrefab>().Init(TDFinalTaskTable.GetData(i), this);
+				  var row = Instantiate(m_Prefab.gameObject, m_ParentGrid);
+				  row.GetComponent<ProcessPrefab>().Init(TDFinalTaskTable.GetData(i), this);
 			  }
 		}
 		

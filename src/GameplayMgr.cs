@@ -223,18 +223,18 @@ namespace SydaTia.Game
 			// "0" means no play time has been recorded yet.
 			if (strLastTime != "0")
 			{
-				System.DateTime time = new System.DateTime(1970, 1, 1, 0, 0, 0, 0);
+				System.DateTime epoch = new System.DateTime(1970, 1, 1, 0, 0, 0, 0);
 				string timeStamp = GameExtensions.GetTimeStamp();
 				if (!string.IsNullOrEmpty(timeStamp))
 				{
-					// workDataTicks starts as the current stamp; if the stored string fails to
+					// lastPlayMs starts as the current stamp; if the stored string fails to
 					// parse, TryParse still sets it to 0, so the away time counts from 1970.
-					long workDataTicks = long.Parse(timeStamp);
-					long.TryParse(strLastTime, out workDataTicks);
+					long lastPlayMs = long.Parse(timeStamp);
+					long.TryParse(strLastTime, out lastPlayMs);
 					// The stamp is milliseconds since the Unix epoch, so it is compared against
 					// DateTime.UtcNow.
-					System.DateTime returnTime = time.AddMilliseconds(workDataTicks);
-					int TotalMinutes = (int)(DateTime.UtcNow - returnTime).TotalMinutes;
+					System.DateTime lastPlayTime = epoch.AddMilliseconds(lastPlayMs);
+					int TotalMinutes = (int)(DateTime.UtcNow - lastPlayTime).TotalMinutes;
 					Log.i(TotalMinutes);
 					// Only a gap above one whole minute counts; the cast truncates, so 1.9 minutes
 					// gives 1 and is skipped.

@@ -120,8 +120,8 @@ namespace SydaTia.Game
 			TDNewTeddy newTeddyData = TDNewTeddyTable.GetData(level >= TDNewTeddyTable.count ? TDNewTeddyTable.count - 1 : level);
 			if(newTeddyData.obstructType != 0)
 			{
-				var obj = GameplayMgr.S.ResLoader.LoadSync(string.Format("Obs_{0}", newTeddyData.obstructType));
-				var glass = GameObject.Instantiate(obj) as GameObject;
+				var prefab = GameplayMgr.S.ResLoader.LoadSync(string.Format("Obs_{0}", newTeddyData.obstructType));
+				var glass = GameObject.Instantiate(prefab) as GameObject;
 				glass.transform.SetParent(m_GlassRoot);
 			}
 			MachineMgr.S.CreateTeddy(newTeddyData.id);

@@ -224,8 +224,8 @@ namespace SydaTia.Game
             // Input.mousePosition rather than the gesture position.
             m_IntShootTimer = TMonoSingleton<Timer>.S.Post2Scale(count =>
             {
-                Ray ray2 = GameCamMgr.S.gameplayCamera.ScreenPointToRay(Input.mousePosition);
-                CheckRayShoot(ray2);
+                Ray holdRay = GameCamMgr.S.gameplayCamera.ScreenPointToRay(Input.mousePosition);
+                CheckRayShoot(holdRay);
             }, 0.2f, -1);
         }
 
@@ -306,9 +306,9 @@ namespace SydaTia.Game
                 string clip = (m_IsPowerModeOpen) ? "DoubleShot" : GameSound.Shot;
                 if (m_IsPowerModeOpen)
                 {
-                    GameObject objOther = TMonoSingleton<GameObjectPoolMgr>.S.Allocate("PowerTrail");
-                    objOther.transform.SetParent(obj.transform);
-                    objOther.transform.localPosition = Vector3.zero;
+                    GameObject trail = TMonoSingleton<GameObjectPoolMgr>.S.Allocate("PowerTrail");
+                    trail.transform.SetParent(obj.transform);
+                    trail.transform.localPosition = Vector3.zero;
                 }
 
                 DataClassHandler<GameData>.data.AddGuideCount();
@@ -426,12 +426,12 @@ namespace SydaTia.Game
                 m_TransGun.localEulerAngles = new Vector3(m_TransGun.localEulerAngles.x, angle, 0);
             }
 
-            // k = sin(angle) * 11.3, so at 90 degrees the obstacles slide 11.3 inward, from ±45 to
+            // obsShift = sin(angle) * 11.3, so at 90 degrees the obstacles slide 11.3 inward, from ±45 to
             // ±33.7.
-            float k = Mathf.Sin(Mathf.Deg2Rad * m_DegreeObj) * 11.3f;
-            m_TransObs1.transform.position = new Vector3(-45 + k, m_TransObs1.transform.position.y,
+            float obsShift = Mathf.Sin(Mathf.Deg2Rad * m_DegreeObj) * 11.3f;
+            m_TransObs1.transform.position = new Vector3(-45 + obsShift, m_TransObs1.transform.position.y,
                 m_TransObs1.transform.position.z);
-            m_TransObs2.transform.position = new Vector3(45 - k, m_TransObs2.transform.position.y,
+            m_TransObs2.transform.position = new Vector3(45 - obsShift, m_TransObs2.transform.position.y,
                 m_TransObs2.transform.position.z);
 
             if (m_IsBossMode)

@@ -31,13 +31,13 @@ namespace SydaTia.Game
             {
                 return;
             }
-            ScrollRect sll = node.GetComponent<ScrollRect>();
-            if (sll == null)
+            ScrollRect scrollRect = node.GetComponent<ScrollRect>();
+            if (scrollRect == null)
             {
                 return;
             }
             // Scrolls over 0.5 seconds. The step is not finished here.
-            sll.DoScrollVertical(m_Val, 0.5f);
+            scrollRect.DoScrollVertical(m_Val, 0.5f);
         }
 
         protected override void OnFinish(bool forceClean)

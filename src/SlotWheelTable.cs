@@ -185,29 +185,29 @@ namespace SydaTia.Game
                     continue;
                 if (shopType == ShopType.AddDropSkill && DataClassHandler<GameData>.data.GetSkillTimerByType(2).Data.count >= slotCon)
                     continue;
-                List<int> lst = new List<int>();
+                List<int> range = new List<int>();
                 // Skipped rows add no weight, so the ranges of the kept rows stay contiguous from
                 // zero.
                 if (i == 0)
 				{
-                    lst.Add(0);
-                    lst.Add(baseWeight + dataList[i].weight);
+                    range.Add(0);
+                    range.Add(baseWeight + dataList[i].weight);
                 }
                 else
 				{
-                    lst.Add(baseWeight);
-                    lst.Add(baseWeight + dataList[i].weight);
+                    range.Add(baseWeight);
+                    range.Add(baseWeight + dataList[i].weight);
 				}
                 baseWeight += dataList[i].weight ;
                 // Rows are keyed by id; this relies on Parse having already dropped duplicate ids.
-                m_DicRandomWheel.Add(dataList[i].id, lst);
+                m_DicRandomWheel.Add(dataList[i].id, range);
             }
             // The roll is drawn from 0 up to the total kept weight, and the loop below tests
             // ranges as start inclusive and end exclusive.
-            int sum = RandomHelper.Range(0, baseWeight);
+            int roll = RandomHelper.Range(0, baseWeight);
             foreach (int id in m_DicRandomWheel.Keys)
             {
-                if (sum >= m_DicRandomWheel[id][0] && sum < m_DicRandomWheel[id][1])
+                if (roll >= m_DicRandomWheel[id][0] && roll < m_DicRandomWheel[id][1])
                 {
                     return id;
                 }

@@ -63,22 +63,22 @@ namespace SydaTia.Game
 					InitPropItem(suitId);
 				}
 
-				int num = DataClassHandler<GameData>.data.GetSuitCount(suitId);
+				int suitCount = DataClassHandler<GameData>.data.GetSuitCount(suitId);
 
 				// The level reads "Max" once the owned count reaches the length of the buff list.
-				m_SuitLv.text = string.Format("Lv {0}", num >= TDSuitInfoTable.Buff2IntList(suitId).Count ? "Max" : num.ToString());
+				m_SuitLv.text = string.Format("Lv {0}", suitCount >= TDSuitInfoTable.Buff2IntList(suitId).Count ? "Max" : suitCount.ToString());
 
 				// Owning n suits below max uses buff entry n-1, so with buffs {5,10,20}: 0 owned
 				// gives 0, 2 owned gives 10, 3 or more gives 20.
 				int buffCoefficient = 0;
 
-				if (num >= TDSuitInfoTable.Buff2IntList(suitId).Count)
+				if (suitCount >= TDSuitInfoTable.Buff2IntList(suitId).Count)
 								{
 								buffCoefficient = TDSuitInfoTable.Buff2IntList(suitId)[TDSuitInfoTable.Buff2IntList(suitId).Count - 1];
 								}
 								else
 								{
-								buffCoefficient = num == 0 ? 0 : TDSuitInfoTable.Buff2IntList(suitId)[num - 1];
+								buffCoefficient = suitCount == 0 ? 0 : TDSuitInfoTable.Buff2IntList(suitId)[suitCount - 1];
 								}
 
 				m_SuitDesc.text = string.Format(TDLanguageTable.Get(TDSuitInfoTable.GetData(suitId).desc), buffCoefficient);

@@ -36,16 +36,16 @@ namespace SydaTia.Game
               m_DicTdTeddyBySlotId.Clear();
               for (int i = 0; i < dataList.Count; i++)
               {
-                  List<TDTeddy> copyList = new List<TDTeddy>();
+                  List<TDTeddy> slotList = new List<TDTeddy>();
                   if (m_DicTdTeddyBySlotId.ContainsKey(dataList[i].slot))
                   {
-                      copyList = m_DicTdTeddyBySlotId[dataList[i].slot];
-                      copyList.Add(dataList[i]);
+                      slotList = m_DicTdTeddyBySlotId[dataList[i].slot];
+                      slotList.Add(dataList[i]);
                   }
                   else
                   {
-                      copyList.Add(dataList[i]);
-                      m_DicTdTeddyBySlotId.Add(dataList[i].slot,copyList);
+                      slotList.Add(dataList[i]);
+                      m_DicTdTeddyBySlotId.Add(dataList[i].slot,slotList);
                   }
               }
           }
@@ -65,7 +65,7 @@ namespace SydaTia.Game
           /// <summary>
           /// Weighted pick within one slot. Each row gets the half-open range [start, start +
           /// slotWeight). For example, weights 3, 5 and 2 give [0,3), [3,8) and [8,10) with a total
-          /// of 10, so r = 4 picks the second row. A zero weight gives an empty range that is never
+          /// of 10, so roll = 4 picks the second row. A zero weight gives an empty range that is never
           /// picked. A slotId that has not been grouped makes the indexer throw
           /// KeyNotFoundException.
           /// </summary>
@@ -93,12 +93,12 @@ namespace SydaTia.Game
                   m_DicRandomSlot.Add(tdTeddies[i].id,randomQuelityList);
               }
 
-              int r = RandomHelper.Range(0, totalWeight);
-              // The ranges are disjoint, so key order does not change the result. An r that falls
+              int roll = RandomHelper.Range(0, totalWeight);
+              // The ranges are disjoint, so key order does not change the result. A roll that falls
               // in no range uses row id 0, and that result is null if no such row exists.
               foreach (int key in m_DicRandomSlot.Keys)
               {
-                  if (r >= m_DicRandomSlot[key][0] && r < m_DicRandomSlot[key][1])
+                  if (roll >= m_DicRandomSlot[key][0] && roll < m_DicRandomSlot[key][1])
                   {
                       return GetData(key);
                   }

@@ -22,8 +22,8 @@ namespace SydaTia.Game
             m_NeedTaskId = int.Parse(param[0].ToString());
         }
 
-        public void Start(Action<bool,ITrigger> l){
-            m_Listener = l;
+        public void Start(Action<bool,ITrigger> listener){
+            m_Listener = listener;
             TSingleton<EventSystem>.S.Register(EventID.OnTaskAdd, OnEventListerner);
         }
         public void Stop()

@@ -58,8 +58,8 @@ namespace SydaTia.Game
                 // be integer text.
                 if (para != null && para.Length > 0)
                 {
-                    int _showType = int.Parse(para[0].ToString());
-                    if (_lstIDs[m_Id] == _showType)
+                    int _teddyId = int.Parse(para[0].ToString());
+                    if (_lstIDs[m_Id] == _teddyId)
                     {
                         TMonoSingleton<AudioMgr>.S.PlaySound("task");
                         m_ImgFlyCoin.transform.DOKill();

@@ -39,13 +39,13 @@ namespace SydaTia.Game
 
 			var left = -totalWidth * 0.5f;
 			
-			var imgPos = textOne.transform.localPosition;
-			imgPos.x = left + textOneWidth * 0.5f;
-			textOne.transform.localPosition = imgPos;
+			var textOnePos = textOne.transform.localPosition;
+			textOnePos.x = left + textOneWidth * 0.5f;
+			textOne.transform.localPosition = textOnePos;
 			
-			var txtPos = textTwo.transform.localPosition;
-			txtPos.x = left + textOneWidth + offset;
-			textTwo.transform.localPosition = txtPos;	
+			var textTwoPos = textTwo.transform.localPosition;
+			textTwoPos.x = left + textOneWidth + offset;
+			textTwo.transform.localPosition = textTwoPos;	
 		}
 	}
 }

@@ -19,8 +19,8 @@ namespace SydaTia.Game
         /// <summary>
         /// The listener is set before the handler is registered, and m_PassLevel is reset to false.
         /// </summary>
-        public void Start(Action<bool,ITrigger> l){
-            m_Listener = l;
+        public void Start(Action<bool,ITrigger> listener){
+            m_Listener = listener;
             TSingleton<EventSystem>.S.Register(EventID.UpgradeGuide, OnEventListerner);
             m_PassLevel = false;
         }

@@ -64,17 +64,17 @@ namespace SydaTia.Game
 
         public TeddyLifeHandler SetTeddyLife(Transform target)
         {
-            GameObject obj = m_GameObjPollLife.Allocate();
+            GameObject lifeObj = m_GameObjPollLife.Allocate();
             // Reparenting keeps the world position so the bar appears where the pool left it.
-            obj.transform.SetParent(transform, true);
-            TeddyLifeHandler handler = obj.GetComponent<TeddyLifeHandler>();
+            lifeObj.transform.SetParent(transform, true);
+            TeddyLifeHandler handler = lifeObj.GetComponent<TeddyLifeHandler>();
             handler.followTransform = target;
             return handler;
         }
 
-        public void DestoryTeddyLife(GameObject obj)
+        public void DestoryTeddyLife(GameObject lifeObj)
         {
-            m_GameObjPollLife.Recycle(obj);
+            m_GameObjPollLife.Recycle(lifeObj);
         }
 
         public CoinAddHandler AllocateAddCoinText(Vector3 target)
@@ -101,20 +101,20 @@ namespace SydaTia.Game
 
 			for (int i = 0; i < count; i++)
 			{
-				GameObject obj = m_GameObjPollCrystal.Allocate();
-				obj.transform.parent = transform;
+				GameObject crystal = m_GameObjPollCrystal.Allocate();
+				crystal.transform.parent = transform;
 
-				obj.transform.position = initPos;
+				crystal.transform.position = initPos;
 
 				float x = Define.OFFECT_POS[RandomHelper.Range(0, Define.OFFECT_POS.Length)];
 				float y = Define.OFFECT_POS[RandomHelper.Range(0, Define.OFFECT_POS.Length)];
-				obj.transform.DOMove(initPos + new Vector3(x, y, 0), 0.8f).SetEase(Ease.OutCubic).OnComplete(() =>
+				crystal.transform.DOMove(initPos + new Vector3(x, y, 0), 0.8f).SetEase(Ease.OutCubic).OnComplete(() =>
 				 {
 					 // PosCrystal is read when the first tween ends, not when the crystal is
 					 // created.
-					 obj.transform.DOMove(PosCrystal, 0.3f).OnComplete(() =>
+					 crystal.transform.DOMove(PosCrystal, 0.3f).OnComplete(() =>
 					{
-						m_GameObjPollCrystal.Recycle(obj);
+						m_GameObjPollCrystal.Recycle(crystal);
 					});
 				 });
 			}
